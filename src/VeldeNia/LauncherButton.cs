@@ -1,91 +1,99 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Launcher.Classes;
 
 namespace VeldeNia
 {
     /// <summary>
-    /// Carries a target and its type in public fields for the click handler to read; this class
-    /// only builds the look.
+    /// Flat button that opens a site, file or folder and, when highlighting is on, recolours text
+    /// or swaps a lit image on hover.
     /// </summary>
-    public class LauncherButton : Button
+    public class LauncherButton:Button
     {
         public string target;
+        readonly Color OldColor = Color.White;
+        readonly Color NewColor = Color.Gray;
         public string targetType;
-        static string buttonImage = @"\Launcher\Buttons\launcherButton.png";
         public bool isLarge;
-        string buttonImageLarge = @"\Launcher\Buttons\launcherButtonLargeSL.png";
+        public Image unlit_image;
+        public Image lit_image;
 
-        /// <summary>
-        /// Website and Folder targets are kept as given; any other type becomes a path under
-        /// source, so buttonTarget needs a leading separator like the image paths.
-        /// </summary>
-        public LauncherButton(string buttonTargetType, string buttonTarget, string buttonText,  bool bigButton, string source, string brand)
+        public LauncherButton(string buttonTargetType, string buttonTarget, string buttonText, bool bigButton, string source, string brand, bool Highlight)
         {
+            Logger.AddLog("Button begining created");
+            // Runs before any Image is set, so Construction stores no lit and unlit images here;
+            // text buttons highlight by colour only.
+            Construction(this, Highlight);
+            var buttonSource = "\\Launcher\\Buttons\\launcherButton.png";
+
             isLarge = bigButton;
             targetType = buttonTargetType;
-            if (targetType == "Website")
-            {  
-                target = buttonTarget;
-            }
-            else if (targetType == "Folder")
-            {
-                target = buttonTarget;
-            }
-            else
+            target = buttonTarget;
+            Logger.AddLog("     Button is " + targetType + ":");
+            Logger.AddLog("     " + buttonTarget);
+            // Website and folder targets stay as given; every other type is made relative to
+            // source.
+            if (!(targetType == "Website" | targetType == "Folder"))
             {
                 target = source + buttonTarget;
             }
+
             Text = buttonText;
-            BackColor = Color.Transparent;
-            Cursor = Cursors.Hand;
-            FlatAppearance.BorderSize = 0;
             FlatAppearance.MouseOverBackColor = Color.LightGray;
             FlatStyle = FlatStyle.Flat;
             ForeColor = SystemColors.ButtonFace;
             UseVisualStyleBackColor = false;
-            // Large buttons take a brand-specific image. Every image file must exist under source,
-            // or the Bitmap constructor throws.
-            if (isLarge)
+            if (bigButton)
             {
-                if(brand == "Matrix")
+                Logger.AddLog("     Button is Large");
+                if (brand == "Matrix")
                 {
-                    buttonImageLarge = @"\Launcher\Buttons\launcherButtonLargeMX.png";
+                    buttonSource = "\\Launcher\\Buttons\\launcherButtonLargeMX.png";
                 }
                 else
                 {
-                    buttonImageLarge = @"\Launcher\Buttons\launcherButtonLargeSL.png";
+                    buttonSource = "\\Launcher\\Buttons\\launcherButtonLargeSL.png";
                 }
                 Size = new Size(187, 49);
-                Image = new Bitmap(source + buttonImageLarge);
+                // The background image is loaded from source plus a brand-specific path, so a
+                // missing file throws during construction.
+                Image = ImageMod.ResizeImageRatio(new Bitmap(source + buttonSource), Size);
                 Font = new Font("GillSans", 18, FontStyle.Bold);
+
             }
             else
             {
+                Logger.AddLog("     Button is normal sized");
                 Size = new Size(157, 30);
-                Image = new Bitmap(source + buttonImage);
+                Image = ImageMod.ResizeImageRatio(new Bitmap(source + buttonSource), Size);
                 Font = new Font("GillSans", 11);
             }
-            // With Selectable off, clicks and tabbing never give the button focus.
             SetStyle(ControlStyles.Selectable, false);
+            Logger.AddLog("Button Has been created!!");
         }
-        /// <summary>
-        /// Text-only button at caller-given bounds; hover and pressed backgrounds stay transparent
-        /// so only the text changes nothing visually.
-        /// </summary>
-        public LauncherButton(bool isWebsite, string buttonTarget, string buttonText, string source, int locationX, int locationY, int sizeX, int sizeY)
+
+
+        //In this overload, the button will open a website, or file/folder relative to the source.
+        //The button will not expand or have an image.
+        public LauncherButton(bool isWebsite, string buttonTarget, string buttonText, string source, int locationX, int locationY, int sizeX, int sizeY, bool Highlight)
         {
+            Logger.AddLog("Button begining created");
+            Construction(this, Highlight);
+
             if (isWebsite)
             {
                 target = buttonTarget;
+                Logger.AddLog("     Button is website:");
             }
             else
             {
                 target = source + buttonTarget;
+                Logger.AddLog("     Button is file or folder");
             }
+            Logger.AddLog("     " + buttonTarget);
             Text = buttonText;
-            BackColor = Color.Transparent;
-            Cursor = Cursors.Hand;
-            FlatAppearance.BorderSize = 0;
+            Logger.AddLog("     Button is called " + buttonText);
             FlatAppearance.MouseOverBackColor = Color.Transparent;
             FlatAppearance.MouseDownBackColor = Color.Transparent;
             FlatStyle = FlatStyle.Flat;
@@ -95,39 +103,106 @@ namespace VeldeNia
             Size = new Size(sizeX, sizeY);
             UseVisualStyleBackColor = false;
             SetStyle(ControlStyles.Selectable, false);
+            Logger.AddLog("Button Has been created!!");
+
         }
 
-        /// <summary>
-        /// Small icon button whose tooltip shows the target; an empty target keeps the default
-        /// cursor so it does not look clickable.
-        /// </summary>
-        public LauncherButton(string buttonTarget, string imageSource, string source)
+        //In this overload, the button shows an image file.
+        //The button will not expand.
+        public LauncherButton(string buttonTarget, string imageSource, string source, bool Highlight)
         {
+            // This first call wires the hover handlers; the second call after the image is set
+            // wires them again and records the lit and unlit images.
+            Construction(this, Highlight);
             target = buttonTarget;
             Image = new Bitmap(source + imageSource);
-            BackColor = Color.Transparent;
             BackgroundImageLayout = ImageLayout.Zoom;
+            // An empty target keeps the default cursor to show the icon does nothing on click.
             if (target == "")
             {
                 Cursor = Cursors.Default;
             }
-            else
-            {
-                Cursor = Cursors.Hand;
-            }
-            FlatAppearance.BorderSize = 0;
+            // Scales the icon to a height of 56 before the button is shrunk to 19 by 20.
+            Image = ImageMod.ResizeImageRatio(Image, Image.Width, 56);
             FlatAppearance.MouseOverBackColor = Color.Transparent;
             FlatStyle = FlatStyle.Flat;
             Font = new Font("GillSans", 14);
             ForeColor = SystemColors.ButtonFace;
-            var tooltip = new ToolTip()
-            {
-                ShowAlways = true
-            };
-            Size = new Size(19,20);
-            tooltip.SetToolTip(this, target);
+            Size = new Size(19, 20);
             UseVisualStyleBackColor = false;
+            var toolTip = new ToolTip() { ShowAlways = true };
+            toolTip.SetToolTip(this, target);
             SetStyle(ControlStyles.Selectable, false);
+            // Repeated so the highlight images are built from the final, resized Image; handlers
+            // are then attached twice, which is harmless as both set the same state.
+            Construction(this, Highlight);
+            Logger.AddLog("community icon Has been created!!");
+
         }
+
+
+
+        /// <summary>
+        /// Shared setup for all overloads; highlight images are captured only if Image is already
+        /// set.
+        /// </summary>
+        private protected void Construction(Button button, bool Highlight)
+        {
+            button.BackColor = Color.Transparent;
+            button.FlatAppearance.BorderSize = 0;
+            button.Cursor = Cursors.Hand;
+            if (Highlight)
+            {
+                if (Image != null)
+                {
+                    unlit_image = Image;
+                    lit_image = ImageMod.HighlightImage(Image, NewColor);
+                }
+                button.MouseEnter += OnMouseEnterHighlight;
+                button.MouseLeave += OnMouseLeaveHighlight;
+            }
+        }
+
+
+        protected void OnMouseEnterHighlight(object sender, EventArgs e)
+        {
+            Logger.AddLog("User is considering: " + Text);
+            // Buttons with text highlight by colour; image-only buttons swap to the lit image.
+            if (Text.Length > 0)
+            {
+                ForeColor = NewColor;
+            }
+            else if (Image != null)
+            {
+                Image = lit_image;
+            }
+        }
+
+        protected void OnMouseLeaveHighlight(object sender, EventArgs e)
+        {
+            if (Text.Length > 0)
+            {
+                ForeColor = OldColor;
+            }
+            else if (unlit_image != null)
+            {
+                Image = unlit_image;
+            }
+            Logger.AddLog("User is no longer considering: " + Text);
+        }
+
+        /// <summary>
+        /// Use this instead of setting Image directly so the hover images stay in step with the new
+        /// picture.
+        /// </summary>
+        public void ChangeImage(Bitmap bitmap)
+        {
+
+            Image = bitmap;
+            unlit_image = bitmap;
+            lit_image = ImageMod.HighlightImage(Image, NewColor);
+        }
+
+
     }
 }

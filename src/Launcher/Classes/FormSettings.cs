@@ -1,19 +1,32 @@
+using VeldeNia;
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Configuration;
 using System.Diagnostics;
 using System.Drawing;
-using System.IO;
 using System.Resources;
 using System.Windows.Forms;
-using VeldeNia;
 
 namespace Launcher.Classes
 {
+    /// <summary>
+    /// Borderless settings panel placed beside the launcher pane. Language and theme changes are
+    /// written to the user config file and applied by restarting the application.
+    /// </summary>
     public class FormSettings : Form
     {
+        //Local Variables
+        string language;
+        string theme;
+        string pathInstall;
+        string userSettings;
+        string eula;
+        string logs;
+        string saves;
 
+        bool boolSavesButton;
+        bool boolLogsButton;
+        //Localization Variables
         string locLanguageSelection = "Language";
         string locTheme = "Theme";
         string locSound = "Sound";
@@ -23,179 +36,144 @@ namespace Launcher.Classes
         string locOpen = "Open";
         string locSaves = "Saves";
         string locLogs = "Logs";
-        string  locEULA = "EULA";
+        string locEULA = "EULA";
         string locRead = "Read";
         string locSettings = "Settings";
 
+        Color OldColor = Color.White;
+        Color NewColor = Color.Black;
 
-        string language;
-        string theme;
-
-        string pathInstall;
-        string userSettings;
-        string eula;
-        string logs;
-        string saves;
-
+        //Controls
         Button buttonSettings;
         Label labelSettings;
-
         LauncherPane launcherPane;
 
-        bool boolSavesButton;
-        bool boolLogsButton;
-
-        public FormSettings(int locationX, int locationY, string languageSelected, string themeSelected, string eulaDirectory,
-            string logDirectory, string savesDirectory,
-            string pathInstallDirectory, string userSettingsDirectory, LauncherPane parentPane)
+        //Constructor
+        /// <summary>
+        /// creates a settings page that appears on the left of launcherpane and allows for input by the user
+        /// </summary>
+        public FormSettings(
+            int locationX,
+            int locationY,
+            string languageSelected,
+            string themeSelected,
+            string eulaDirectory,
+            string logDirectory,
+            string savesDirectory,
+            string pathInstallDirectory,
+            string userSettingsDirectory,
+            LauncherPane parentPane)
         {
-            
-            
-            // Must run first, because it creates labelSettings, which CreateButtons sets later.
             InitializeComponent();
 
             this.Visible = true;
-
-            // These coordinates are kept only because InitializeComponent sets StartPosition to
-            // Manual.
             this.Left = locationX;
             this.Top = locationY;
-
             this.Name = "SettingsForm";
-
             launcherPane = parentPane;
-
             logs = logDirectory;
             saves = savesDirectory;
-
-            // An empty path hides that folder's row. Any other value, null included, adds both a
-            // label and a button.
+            // The saves and logs rows are shown only when a non-empty directory is supplied.
             if (logDirectory != "")
             {
                 boolLogsButton = true;
             }
-
             if (savesDirectory != "")
             {
                 boolSavesButton = true;
             }
-
-
             language = languageSelected;
             theme = themeSelected;
-
-            // pathInstall and language must be assigned before Localization, LanguageSelection and
-            // ThemeSelection run, since all three build paths from them.
             pathInstall = pathInstallDirectory;
             userSettings = userSettingsDirectory;
-
             eula = eulaDirectory;
-
-
-            // Localization must come before CreateButtons, or the labels would show the built-in
-            // English defaults.
+            // Must run before the selectors and buttons are built, because they read the localized
+            // strings set here.
             Localization(language);
             LanguageSelection();
             ThemeSelection();
-
             CreateButtons();
         }
 
-        private void CreateButtons()
+        void CreateButtons()
         {
+            //Buttons
             labelSettings.Text = locSettings;
-            labelSettings.Font = new Font("GillSans", 18);
+            labelSettings.Font = new System.Drawing.Font("GillSans", 18);
 
-            // The labels and buttonList are built in parallel. Saves and logs are added under the
-            // same flags and in the same order, so each label stays beside its button.
-            List<LauncherLabel> labelList = new List<LauncherLabel>();
-            labelList.Add(new LauncherLabel(locLanguageSelection + ":"));
-
-            labelList.Add(new LauncherLabel(locTheme + ":"));
-            labelList.Add(new LauncherLabel(locSound + ":"));
-            labelList.Add(new LauncherLabel(locGameFolder + ":"));
+            // The labels must be added in the same order as the buttons below so that each label
+            // lines up with its control.
+            List<LauncherLabel> settingsLabels = new List<LauncherLabel>();
+            settingsLabels.Add(new LauncherLabel(locLanguageSelection + ":"));
+            settingsLabels.Add(new LauncherLabel(locTheme + ":"));
+            settingsLabels.Add(new LauncherLabel(locSound + ":"));
+            settingsLabels.Add(new LauncherLabel(locGameFolder + ":"));
             if (boolSavesButton)
             {
-                labelList.Add(new LauncherLabel(locSaves + ":"));
+                settingsLabels.Add(new LauncherLabel(locSaves + ":"));
             }
             if (boolLogsButton)
             {
-                labelList.Add(new LauncherLabel(locLogs + ":"));
+                settingsLabels.Add(new LauncherLabel(locLogs + ":"));
             }
-            labelList.Add(new LauncherLabel(locEULA + ":"));
+            settingsLabels.Add(new LauncherLabel(locEULA + ":"));
+            // Each row advances by 25 (label height) + 15 = 40 px: 55, 95, 135, ... The language
+            // and theme selectors are placed at 55 and 95 to match.
+            int labelSpawnHeight = 55;
+            int labelHeightDifferential = 15;
 
-            // Label rows are 25 high with a 15 gap, so they sit at y = 55, 95, 135, 175 and on
-            // down.
-            int staticpoint = 20;
-            int y = 55;
-            int howmuch = 15;
-
-            foreach (LauncherLabel label in labelList)
+            foreach (LauncherLabel label in settingsLabels)
             {
-                label.Size = new Size(120, 25);
-                label.Location = new Point(staticpoint, y);
-
+                label.Size = new System.Drawing.Size(120, 25);
+                label.Location = new Point(20, labelSpawnHeight);
                 Controls.Add(label);
-
-                y = y + label.Height + howmuch;
+                labelSpawnHeight = labelSpawnHeight + label.Height + labelHeightDifferential;
             }
 
-            // The height grows by 40 per button. With saves and logs, 5 buttons give 150 + 200 =
-            // 350. Without them, 3 buttons give 270.
-            int heightTotal = 150;
+            int newSettingWindowHeight = 150;
 
             List<LauncherButton> buttonList = new List<LauncherButton>();
-            buttonList.Add(new LauncherButton("SoundToggle", "", "", false, pathInstall, "Torletro"));
-
-
-            buttonList.Add(new LauncherButton("Folder", pathInstall, locOpen, false, pathInstall, "Torletro"));
+            buttonList.Add(new LauncherButton("SoundToggle", "", "", false,pathInstall, "Torletro", true));
+            buttonList.Add(new LauncherButton("Folder", pathInstall, locOpen, false, pathInstall, "Torletro", true));
             if (boolSavesButton)
             {
-                buttonList.Add(new LauncherButton("Folder", saves, locOpen, false, pathInstall, "Torletro"));
+                buttonList.Add(new LauncherButton("Folder", saves, locOpen, false, pathInstall, "Torletro", true));
             }
             if (boolLogsButton)
             {
-                buttonList.Add(new LauncherButton("Folder", logs, locOpen, false, pathInstall, "Torletro"));
+                buttonList.Add(new LauncherButton("Folder", logs, locOpen, false, pathInstall, "Torletro", true));
             }
-            buttonList.Add(new LauncherButton("PDF", eula, locRead, false, pathInstall, "Torletro"));
-
-
-            int staticPoint = 140;
-            // Buttons start at 130, level with the third label row, because language and theme use
-            // selectors placed at 55 and 95.
-            int yActive = 130;
-
-            int height = 15;
+            buttonList.Add(new LauncherButton("PDF", eula, locRead, false, pathInstall, "Torletro", true));
+            int buttonSpawnWidth = 140;
+            // Buttons start at 130, the third row, because the two selectors fill the first two
+            // rows. Each button advances by its height + 15.
+            int buttonSpawnHeight = 130;
+            int buttonHeightDifferential = 15;
 
             foreach (LauncherButton button in buttonList)
             {
-                button.Size = new Size(83, 26);
-                button.Location = new Point(staticPoint, yActive);
-
+                button.Size = new System.Drawing.Size(83, 26);
+                button.Location = new Point(buttonSpawnWidth, buttonSpawnHeight);
                 button.FlatAppearance.MouseOverBackColor = Color.Transparent;
                 button.FlatAppearance.MouseDownBackColor = Color.Transparent;
-
-
-                // The sound button is taller (27), so the next row starts at 130 + 27 + 15 = 172.
-                // The "Matrix" brand picks the MX images and every other brand picks SL. The off
-                // state has a single image.
                 if (button.targetType == "SoundToggle")
                 {
-                    button.Size = new Size(68, 27);
-
-                    if (launcherPane.boolSoundOn == false)
+                    // Made smaller than the other buttons, so rows after the sound toggle shift up
+                    // by one pixel: 27 + 15 = 42 against 26 + 15 = 41.
+                    button.Size = new System.Drawing.Size(68, 27);
+                    if (!launcherPane.boolSoundOn)
                     {
-                        button.Image = new Bitmap(pathInstall + @"\Launcher\Buttons\SoundOFF.png");
+                        button.ChangeImage(new Bitmap(pathInstall + "\\Launcher\\Buttons\\SoundOFF.png"));
                     }
                     else
                     {
                         if (launcherPane.brand == "Matrix")
                         {
-                            button.Image = new Bitmap(pathInstall + @"\Launcher\Buttons\SoundONMX.png");
+                            button.ChangeImage(new Bitmap(pathInstall + "\\Launcher\\Buttons\\SoundONMX.png"));
                         }
                         else
                         {
-                            button.Image = new Bitmap(pathInstall + @"\Launcher\Buttons\SoundONSL.png");
+                            button.ChangeImage(new Bitmap(pathInstall + "\\Launcher\\Buttons\\SoundONSL.png"));
                         }
                     }
                 }
@@ -203,136 +181,146 @@ namespace Launcher.Classes
                 {
                     if (launcherPane.brand == "Matrix")
                     {
-                        button.Image = new Bitmap(pathInstall + @"\Launcher\Buttons\SettingsButtonMX.png");
+                        button.ChangeImage(new Bitmap(pathInstall + "\\Launcher\\Buttons\\SettingsButtonMX.png"));
                     }
                     else
                     {
-                        button.Image = new Bitmap(pathInstall + @"\Launcher\Buttons\SettingsButtonSL.png");
+                        button.ChangeImage(new Bitmap(pathInstall + "\\Launcher\\Buttons\\SettingsButtonSL.png"));
                     }
                 }
-                // Every button shares one handler, which dispatches on targetType.
-                button.Click += ButtonGeneric_Click;
+                button.Click += new EventHandler(ButtonGeneric_Click);
                 Controls.Add(button);
-                yActive = yActive + button.Height + height;
-
-                heightTotal = heightTotal + 40;
+                buttonSpawnHeight = buttonSpawnHeight + button.Height + buttonHeightDifferential;
+                // The window grows 40 px per button from a base of 150. With five buttons the
+                // client height is 350.
+                newSettingWindowHeight += (40);
             }
-
-            // Replaces the designer's zero height with the height summed from the rows.
-            ClientSize = new Size(250, heightTotal);
+            this.ClientSize = new System.Drawing.Size(250, newSettingWindowHeight);
         }
 
+        private void Button_MouseLeave(object sender, EventArgs e)
+        {
+            Button btn = (Button)sender;
+
+            // Checks the form's own Text, not the button's, so on a borderless form with no title
+            // the image branch runs.
+            if (this.Text.Length > 0)
+            {
+                //Text
+                this.OldColor = btn.ForeColor;
+                btn.ForeColor = this.NewColor;
+            }
+            else if (btn.Image != null && btn.Tag != null)
+            {
+                //Image
+                Image img = btn.Image;
+                btn.Image = (Image)btn.Tag;
+                btn.Tag = img;
+            }
+        }
+
+        private void Button_MouseEnter(object sender, EventArgs e)
+        {
+            Button btn = (Button)sender;
+
+            if (this.Text.Length > 0)
+            {
+                //Text
+                btn.ForeColor = this.OldColor;
+            }
+            else if (btn.Image != null && btn.Tag != null)
+            {
+                //Image
+                Image img = btn.Image;
+                btn.Image = (Image)btn.Tag;
+                btn.Tag = img;
+            }
+        }
+
+        //methods
         void LanguageSelection()
         {
-            LanguageSelector selectorLanguage = new LanguageSelector(language, (pathInstall + "/Launcher/Localization"));
-
-            selectorLanguage.Location = new Point(140, 55);
-
-            selectorLanguage.SelectedIndexChanged += LanguageIndexChanged;
-
-            Controls.Add(selectorLanguage);
-
+            // These paths use forward slashes while others use backslashes; Windows accepts both.
+            LanguageSelector languages = new LanguageSelector(language, pathInstall + @"/Launcher/Localization");
+            languages.Location = new Point(140, 55);
+            languages.SelectedIndexChanged += new EventHandler(LanguageIndexChanged);
+            Controls.Add(languages);
         }
 
         void ThemeSelection()
         {
-            ThemeSelector selectorTheme = new ThemeSelector(theme, (pathInstall + "/Launcher/Images"));
-
-            selectorTheme.Location = new Point(140, 95);
-
-            selectorTheme.SelectedIndexChanged += themeIndexChanged;
-
-            Controls.Add(selectorTheme);
-
+            ThemeSelector themeSelect = new ThemeSelector(theme, pathInstall + @"/Launcher/Images");
+            themeSelect.Location = new Point(140, 95);
+            themeSelect.SelectedIndexChanged += new EventHandler(ThemeIndexChanged);
+            Controls.Add(themeSelect);
         }
 
-        void themeIndexChanged(object sender, EventArgs e)
+        void ThemeIndexChanged(object sender, EventArgs e)
         {
-            bool changed = false;
-
-            ThemeSelector selectorChanging = (ThemeSelector)sender;
-
-            selectorChanging.SetSelectedTheme();
-
-            string selectedTheme = selectorChanging.GetSelectedTheme();
-
-            // If the settings file is missing, nothing is saved and the launcher does not restart.
-            if (File.Exists(userSettings))
+            ThemeSelector selectTheme = (ThemeSelector)sender;
+            bool restart = false;
+            selectTheme.SetSelectedTheme();
+            string themeSelected;
+            themeSelected = selectTheme.GetSelectedTheme();
+            // If the user settings file is missing, nothing is saved and no restart happens.
+            if (System.IO.File.Exists(userSettings))
             {
-                ExeConfigurationFileMap fileMap = new ExeConfigurationFileMap();
-                fileMap.ExeConfigFilename = userSettings;
-                Configuration libConfig = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.None);
-
-                // Restarts only when the stored value actually changes, so picking the current
-                // theme again does nothing.
-                if (libConfig.AppSettings.Settings["Theme"].Value != selectedTheme)
+                ExeConfigurationFileMap configFile = new ExeConfigurationFileMap { ExeConfigFilename = userSettings };
+                Configuration config = ConfigurationManager.OpenMappedExeConfiguration(configFile, ConfigurationUserLevel.None);
+                // Only writes and restarts when the value differs from the stored one, so
+                // re-selecting the current theme does nothing.
+                if (ConfigLoader.LoadConfigLine(config, "Theme", "") != themeSelected)
                 {
-
-                    libConfig.AppSettings.Settings["Theme"].Value = selectedTheme;
-                    libConfig.Save(ConfigurationSaveMode.Modified);
-                    changed = true;
+                    ConfigLoader.SetConfigLine(config, "Theme", themeSelected);
+                    config.Save(ConfigurationSaveMode.Modified);
+                    restart = true;
                 }
             }
-
-            if (changed)
+            if (restart)
             {
-                // The restart is what applies the new theme, since it is only read at startup.
+                // The new theme is applied by relaunching the process rather than by redrawing the
+                // open form.
                 Application.Restart();
-
             }
         }
-
 
         void LanguageIndexChanged(object sender, EventArgs e)
         {
-            bool changed = false;
-
-            LanguageSelector selectorChanging = (LanguageSelector)sender;
-
-            selectorChanging.SetSelectedLanguage();
-
-            string selectedLanguage = selectorChanging.GetSelectedLanguage();
-
-            if (File.Exists(userSettings))
+            LanguageSelector selectLang = (LanguageSelector)sender;
+            selectLang.SetSelectedLanguage();
+            string langSelected;
+            bool restart = false;
+            langSelected = selectLang.GetSelectedLanguage();
+            if (System.IO.File.Exists(userSettings))
             {
-                ExeConfigurationFileMap fileMap = new ExeConfigurationFileMap();
-                fileMap.ExeConfigFilename = userSettings;
-                Configuration libConfig = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.None);
-
-                if (libConfig.AppSettings.Settings["Language"].Value != selectedLanguage)
+                ExeConfigurationFileMap configFile = new ExeConfigurationFileMap { ExeConfigFilename = userSettings };
+                Configuration config = ConfigurationManager.OpenMappedExeConfiguration(configFile, ConfigurationUserLevel.None);
+                if (ConfigLoader.LoadConfigLine(config, "Language", "") != langSelected)
                 {
-
-                    // Same rule as the theme: only a real change is saved and triggers a restart.
-                    libConfig.AppSettings.Settings["Language"].Value = selectedLanguage;
-                    libConfig.Save(ConfigurationSaveMode.Modified);
-                    changed = true;
+                    ConfigLoader.SetConfigLine(config, "Language", langSelected);
+                    config.Save(ConfigurationSaveMode.Modified);
+                    restart = true;
                 }
             }
-
-            if(changed)
+            if (restart)
             {
-               Application.Restart();
-                
+                Application.Restart();
             }
         }
 
         public void MovePanel(int left, int top)
         {
-            Top = top;
-            Left = left;
+            this.Top = top;
+            this.Left = left;
         }
 
         void Localization(string language)
         {
-
-
-            // The file name is "strings" + language + ".resx", so each language needs its own file
-            // in Launcher\Localization.
-            string s = pathInstall + @"\Launcher\Localization\strings" + language + ".resx";
-            using (ResXResourceSet resxSet = new ResXResourceSet(s))
+            // The file name is built as "strings" + language + ".resx", e.g. "stringsEN.resx" for
+            // "EN". A missing file throws here, in the constructor.
+            using (ResXResourceSet resxSet = new ResXResourceSet(pathInstall + "\\Launcher\\Localization\\strings" + language + ".resx"))
             {
-                // GetString returns null for a missing key, which replaces the English default
-                // rather than falling back to it.
+                // GetString returns null for a missing key, which replaces the English default.
                 locLanguageSelection = resxSet.GetString("String_LanguageSelection");
                 locTheme = resxSet.GetString("String_Theme");
                 locSound = resxSet.GetString("String_Sound");
@@ -345,156 +333,191 @@ namespace Launcher.Classes
                 locRead = resxSet.GetString("String_Read");
                 locSettings = resxSet.GetString("String_Settings");
                 locGameFolder = resxSet.GetString("String_GameFolder");
-
             }
         }
-        void buttonSettings_Click(object sender, EventArgs e)
+
+        private void ButtonSettings_Click(object sender, EventArgs e)
         {
             launcherPane.PlaySound();
-            // Clears the pane's open flag before closing, then returns the pane to the front.
+            // The flag is cleared before Close so the pane knows the panel is gone.
             launcherPane.boolSettingsOpen = false;
-
-            Close();
-
+            this.Close();
             launcherPane.BringToFront();
-
         }
 
         void ButtonGeneric_Click(object sender, EventArgs e)
         {
-            LauncherButton activeButton = (LauncherButton)sender;
-
-            Process execute = new Process();
-
-            // Any exception jumps to the empty catch, so PlaySound runs only when the action
-            // completed.
+            LauncherButton btn = (LauncherButton)sender;
+            Process procLaunchTarget = new Process();
             try
             {
-                if (activeButton.targetType == "GameEXE")
+                if (btn.targetType == "GameEXE")
                 {
-                    execute.StartInfo.FileName = activeButton.target;
-                    execute.Start();
-
-                    // The launcher hides and blocks until the game process ends, then quits.
-                    WindowState = FormWindowState.Minimized;
-
+                    procLaunchTarget.StartInfo.FileName = btn.target;
+                    procLaunchTarget.Start();
+                    this.WindowState = FormWindowState.Minimized;
                     this.ShowInTaskbar = false;
-                    execute.WaitForExit();
-                    Application.Exit();
-                    
-                }
-                else if (activeButton.targetType == "TrueUpdate")
-                {
-                    execute.StartInfo.FileName =activeButton.target;
-                    execute.Start();
-
+                    // Blocks the UI thread until the game exits, then closes the launcher.
+                    procLaunchTarget.WaitForExit();
                     Application.Exit();
                 }
-                else if (activeButton.targetType == "SoundToggle")
+                else if (btn.targetType == "TrueUpdate")
                 {
-                    // The stored value is bool.ToString(), so it is "True" or "False". It is
-                    // written unconditionally, unlike theme and language.
+                    procLaunchTarget.StartInfo.FileName = btn.target;
+                    procLaunchTarget.Start();
+                    Application.Exit();
+                }
+                else if (btn.targetType == "SoundToggle")
+                {
+                    // The in-memory flag flips before the save; if the save throws, the flag stays
+                    // flipped while the icon is not updated.
                     launcherPane.boolSoundOn = !launcherPane.boolSoundOn;
-
-                    string setValue = launcherPane.boolSoundOn.ToString();
-
-                    ExeConfigurationFileMap fileMap = new ExeConfigurationFileMap();
-                    fileMap.ExeConfigFilename = userSettings;
-                    Configuration configFile = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.None);
-
-                    configFile.AppSettings.Settings["Sound"].Value = setValue;
-                    configFile.Save(ConfigurationSaveMode.Modified);
-
+                    bool changeBool = launcherPane.boolSoundOn;
+                    //Save the toggle to config file
+                    ExeConfigurationFileMap configFile = new ExeConfigurationFileMap { ExeConfigFilename = userSettings };
+                    Configuration config = ConfigurationManager.OpenMappedExeConfiguration(configFile, ConfigurationUserLevel.None);
+                    ConfigLoader.SetConfigLine(config, "Sound", changeBool.ToString());
+                    config.Save(ConfigurationSaveMode.Modified);
                     if (launcherPane.boolSoundOn)
                     {
                         if (launcherPane.brand == "Matrix")
                         {
-                            activeButton.Image = new Bitmap(pathInstall + @"\Launcher\Buttons\SoundONMX.png");
+                            btn.ChangeImage(new Bitmap(pathInstall + "\\Launcher\\Buttons\\SoundONMX.png"));
                         }
                         else
                         {
-                            activeButton.Image = new Bitmap(pathInstall + @"\Launcher\Buttons\SoundONSL.png");
+                            btn.ChangeImage(new Bitmap(pathInstall + "\\Launcher\\Buttons\\SoundONSL.png"));
                         }
                     }
                     else
                     {
-                        activeButton.Image = new Bitmap(pathInstall + @"\Launcher\Buttons\SoundOFF.png");
+                        btn.ChangeImage(new Bitmap(pathInstall + "\\Launcher\\Buttons\\SoundOFF.png"));
                     }
-                    
                 }
-                else if (activeButton.targetType == "PDF")
+                else if (btn.targetType == "PDF")
                 {
-                    execute.StartInfo.FileName = activeButton.target;
-                    execute.Start();
+                    procLaunchTarget.StartInfo.FileName = btn.target;
+                    procLaunchTarget.Start();
                 }
-                else //Open folder
+                else
                 {
-                    // Creates the folder when it is missing so opening it does not fail. If it
-                    // already exists, this does nothing.
-                    Directory.CreateDirectory(activeButton.target);
+                    // Any other type is treated as a folder and is created first, so opening a
+                    // missing saves or logs folder does not fail.
+                    System.IO.Directory.CreateDirectory(btn.target);
+                    procLaunchTarget.StartInfo.FileName = btn.target;
+                    procLaunchTarget.Start();
+                }
 
-                    execute.StartInfo.FileName = activeButton.target;
-                    execute.Start();
-                }
+                // Plays only when the action succeeds, because an exception jumps past it to the
+                // catch.
                 launcherPane.PlaySound();
             }
             catch
             {
-
+                // All exceptions are swallowed and only logged, so a failed click has no visible
+                // effect for the user.
+                Logger.AddLog("Setting button of type: " + btn.targetType + ". Failed to be clicked");
             }
         }
-
+        //Housekeeping Code Blocks
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(FormSettings));
-            this.buttonSettings = new Button();
-            this.labelSettings = new Label();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormSettings));
+            this.buttonSettings = new System.Windows.Forms.Button();
+            this.labelSettings = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
             // buttonSettings
             // 
-            this.buttonSettings.BackColor = Color.Transparent;
-            this.buttonSettings.BackgroundImage = (Image)resources.GetObject("buttonSettings.BackgroundImage");
-            this.buttonSettings.BackgroundImageLayout = ImageLayout.Stretch;
-            this.buttonSettings.Cursor = Cursors.Hand;
+            this.buttonSettings.BackColor = System.Drawing.Color.Transparent;
+            this.buttonSettings.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("buttonSettings.BackgroundImage")));
+            this.buttonSettings.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.buttonSettings.Cursor = System.Windows.Forms.Cursors.Hand;
             this.buttonSettings.FlatAppearance.BorderSize = 0;
-            this.buttonSettings.FlatStyle = FlatStyle.Flat;
-            this.buttonSettings.ForeColor = Color.Transparent;
-            this.buttonSettings.ImageAlign = ContentAlignment.MiddleRight;
-            this.buttonSettings.Location = new Point(2, 2);
+            this.buttonSettings.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Transparent;
+            this.buttonSettings.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.buttonSettings.ForeColor = System.Drawing.Color.Transparent;
+            this.buttonSettings.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.buttonSettings.Location = new System.Drawing.Point(2, 2);
             this.buttonSettings.Name = "buttonSettings";
-            this.buttonSettings.Size = new Size(25, 25);
+            this.buttonSettings.Size = new System.Drawing.Size(25, 25);
             this.buttonSettings.TabIndex = 6;
             this.buttonSettings.UseVisualStyleBackColor = false;
-            this.buttonSettings.Click += new EventHandler(this.buttonSettings_Click);
+            this.buttonSettings.Click += new System.EventHandler(this.ButtonSettings_Click);
+            this.buttonSettings.MouseEnter += new System.EventHandler(this.MouseoverHighlightSettings);
+            this.buttonSettings.MouseLeave += new System.EventHandler(this.MouseLeaveHighlightSettings);
             // 
             // labelSettings
             // 
             this.labelSettings.AutoSize = true;
-            this.labelSettings.Font = new Font("Microsoft Sans Serif", 20F);
-            this.labelSettings.Location = new Point(72, 14);
+            this.labelSettings.Font = new System.Drawing.Font("Microsoft Sans Serif", (float)20);
+            this.labelSettings.Location = new System.Drawing.Point(72, 14);
             this.labelSettings.Name = "labelSettings";
-            this.labelSettings.Size = new Size(113, 31);
+            this.labelSettings.Size = new System.Drawing.Size(113, 31);
             this.labelSettings.TabIndex = 11;
             this.labelSettings.Text = "Settings";
             // 
             // FormSettings
             // 
-            this.BackColor = Color.FromArgb(51, 54, 59);
-            this.ClientSize = new Size(250, 0);
+            this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(54)))), ((int)(((byte)(59)))));
+            this.ClientSize = new System.Drawing.Size(250, 0);
             this.ControlBox = false;
             this.Controls.Add(this.labelSettings);
             this.Controls.Add(this.buttonSettings);
-            this.ForeColor = Color.Transparent;
-            this.FormBorderStyle = FormBorderStyle.None;
+            this.ForeColor = System.Drawing.Color.Transparent;
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.Name = "FormSettings";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.Manual;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.ResumeLayout(false);
             this.PerformLayout();
-        }
-    }
 
- 
+        }
+        public void MouseoverHighlightSettings(object sender, EventArgs e)
+        {
+            Button switchBtn = (Button)sender;
+
+            //Label handling
+            if (switchBtn.Text.Length > 0)
+            {
+                switchBtn.ForeColor = NewColor;
+            }
+            else if (switchBtn.BackgroundImage != null && switchBtn.Tag != null)
+            {
+                //image handling
+                Image temp = switchBtn.BackgroundImage;
+                switchBtn.BackgroundImage = (Image)switchBtn.Tag;
+                switchBtn.Tag = temp;
+            }
+            else if (switchBtn.BackgroundImage != null)
+            {
+                // On first hover no cached highlight exists, so one is built and stored in Tag,
+                // then swapped in. From then on Tag holds the alternate image.
+                switchBtn.Tag = ImageMod.HighlightImage(switchBtn.BackgroundImage, NewColor);
+                Image temp = switchBtn.BackgroundImage;
+                switchBtn.BackgroundImage = (Image)switchBtn.Tag;
+                switchBtn.Tag = temp;
+            }
+        }
+
+        public void MouseLeaveHighlightSettings(object sender, EventArgs e)
+        {
+            Button switchBtn = (Button)sender;
+
+            //Label handling
+            if (switchBtn.Text.Length > 0)
+            {
+                switchBtn.ForeColor = OldColor;
+            }
+            else if (switchBtn.BackgroundImage != null && switchBtn.Tag != null)
+            {
+                //image handling
+                Image temp = switchBtn.BackgroundImage;
+                switchBtn.BackgroundImage = (Image)switchBtn.Tag;
+                switchBtn.Tag = temp;
+            }
+        }
+
+    }
 }
