@@ -72,7 +72,17 @@ namespace Launcher.Classes
             {
                 // Properties that identify the user or machine are left out of the log.
                 if (infos[i].Name != "ComputerName" & infos[i].Name != "UserDomainName" & infos[i].Name != "UserName")
-                    AddLog("        " + infos[i].Name + " : " + infos[i].GetValue(null, null).ToString());
+                {
+                    // A property the platform can't read (PowerStatus under Mono) is logged as such.
+                    try
+                    {
+                        AddLog("        " + infos[i].Name + " : " + infos[i].GetValue(null, null).ToString());
+                    }
+                    catch (Exception e)
+                    {
+                        AddLog("        " + infos[i].Name + " : not readable (" + e.GetBaseException().GetType().Name + ")");
+                    }
+                }
             }
             OSProcesserandHardwareCheck();
             AddLog("System Info Collection Complete!");
