@@ -1,0 +1,16 @@
+#!/usr/bin/env bash
+# Builds the launcher, its stand-ins and the tests, then runs the xunit.v3 test exe with mono under
+# an X display (Xvfb where there is none), with a fresh HOME.
+set -euo pipefail
+root=$(cd "$(dirname "$0")/.." && pwd)
+dotnet build "$root/tests/Launcher.Tests/Launcher.Tests.csproj" -nologo -v q
+gcc -shared -fPIC -o "$root/stubs/user32/libuser32.so" "$root/stubs/user32/user32.c"
+out="$root/tests/Launcher.Tests/bin/Debug/net48"
+home=$(mktemp -d)
+cd "$out"
+export HOME="$home" MONO_IOMAP=all LD_LIBRARY_PATH="$root/stubs/user32"
+if [ -n "${DISPLAY:-}" ]; then
+    mono Launcher.Tests.exe "$@"
+else
+    xvfb-run -a -s "-screen 0 1280x800x24" mono Launcher.Tests.exe "$@"
+fi
