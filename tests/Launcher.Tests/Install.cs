@@ -142,6 +142,18 @@ namespace Launcher.Tests
             return Buttons(parent).Single(b => b.Text == text);
         }
 
+        /// <summary>Calls a protected On... method, as a real click or press would.</summary>
+        public static void Invoke(Control control, string method, EventArgs args)
+        {
+            typeof(Control).GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(control, new object[] { args });
+        }
+
+        /// <summary>PerformClick needs a selectable button; LauncherButton is not selectable.</summary>
+        public static void Click(Control button)
+        {
+            Invoke(button, "OnClick", EventArgs.Empty);
+        }
+
         public static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(owner);
