@@ -47,17 +47,31 @@ namespace VeldeNia
                     }
                     else
                     {
-                        Application.Run(new LauncherPane(argsList.ToArray()));
+                        RunLauncher(argsList.ToArray());
                     }
                 }
                 else
                 {
-                    Application.Run(new LauncherPane(argsList.ToArray()));
+                    RunLauncher(argsList.ToArray());
                 }
             }
             catch
             {
                 BackupStart(args);
+            }
+        }
+
+        /// <summary>
+        /// A launcher that skips its window (a Steam Big Picture, Steam Deck or VR start) has already
+        /// started the game and ended itself while it was built, so it is not run: under Mono running
+        /// that form throws into the catch above, which would start the game a second time.
+        /// </summary>
+        static void RunLauncher(String[] args)
+        {
+            LauncherPane launcherPane = new LauncherPane(args);
+            if (!launcherPane.SkipLauncher)
+            {
+                Application.Run(launcherPane);
             }
         }
 
