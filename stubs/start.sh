@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Builds the launcher and starts it from its install folder (the build output) under Mono, with
 # what it needs from stubs/: libuser32.so (user32 stand-in) on LD_LIBRARY_PATH, the backslash-named
-# links (winpaths.sh) and MONO_IOMAP=all. Under Xvfb where there is no X display.
+# links (winpaths.sh), Mono's runtime named Launcher (process-name.sh) and MONO_IOMAP=all. Under
+# Xvfb where there is no X display.
 # Usage: bash stubs/start.sh [launcher arguments]
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
@@ -9,10 +10,11 @@ dotnet build "$root/src/Launcher/Launcher.csproj" -nologo -v q
 gcc -shared -fPIC -o "$root/stubs/user32/libuser32.so" "$root/stubs/user32/user32.c"
 install="$root/src/Launcher/bin/Debug/net48"
 sh "$root/stubs/winpaths.sh" "$install"
+runtime=$(sh "$root/stubs/process-name.sh")
 cd "$install"
 export MONO_IOMAP=all LD_LIBRARY_PATH="$root/stubs/user32"
 if [ -n "${DISPLAY:-}" ]; then
-    exec mono Launcher.exe "$@"
+    exec "$runtime" Launcher.exe "$@"
 else
     exec xvfb-run -a -s "-screen 0 1280x800x24" mono Launcher.exe "$@"
 fi

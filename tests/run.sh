@@ -9,6 +9,8 @@ out="$root/tests/Launcher.Tests/bin/Debug/net48"
 home=$(mktemp -d)
 cd "$out"
 export HOME="$home" MONO_IOMAP=all LD_LIBRARY_PATH="$root/stubs/user32"
+LAUNCHER_RUNTIME=$(sh "$root/stubs/process-name.sh")
+export LAUNCHER_RUNTIME
 if [ -n "${DISPLAY:-}" ]; then
     mono Launcher.Tests.exe "$@"
 else

@@ -183,13 +183,16 @@ namespace Launcher.Tests
             }
         }
 
-        /// <summary>Starts Launcher.exe with mono in the folder, as a user would, with a home of its own.</summary>
+        /// <summary>
+        /// Starts Launcher.exe in the folder as a user would (with Mono's runtime named Launcher,
+        /// stubs/process-name.sh), with a home of its own.
+        /// </summary>
         public static Process StartLauncher(string folder, string home, string arguments, Dictionary<string, string> environment = null)
         {
             Dictionary<string, string> variables = new Dictionary<string, string>(environment ?? new Dictionary<string, string>());
             variables["HOME"] = home;
             variables["MONO_IOMAP"] = "all";
-            return Run("mono", "Launcher.exe " + arguments, folder, variables);
+            return Run(Environment.GetEnvironmentVariable("LAUNCHER_RUNTIME") ?? "mono", "Launcher.exe " + arguments, folder, variables);
         }
 
         public static string Log(string home, string myGamesEntry = "ExampleGame")
