@@ -52,7 +52,7 @@ namespace Launcher.Classes
                 if (imageExtensionMatch.IsMatch(Path.GetExtension(file1.FullName)))
                 {
                     extension = Path.GetExtension(file1.ToString());
-                    file = file1.ToString();
+                    file = file1.Name;
                     // Strips the extension from the file name, e.g. "Dark.png" (8 chars) minus
                     // ".png" (4) gives "Dark".
                     name = file.Substring(0, file.Length - extension.Length);
