@@ -12,7 +12,7 @@ export HOME="$home" MONO_IOMAP=all LD_LIBRARY_PATH="$root/stubs/user32"
 LAUNCHER_RUNTIME=$(sh "$root/stubs/process-name.sh")
 export LAUNCHER_RUNTIME
 if [ -n "${DISPLAY:-}" ]; then
-    mono Launcher.Tests.exe "$@"
+    mono Launcher.Tests.exe "$@" 2> >(grep -v "^ALSA lib" >&2)
 else
-    xvfb-run -a -s "-screen 0 1280x800x24" mono Launcher.Tests.exe "$@"
+    xvfb-run -a -s "-screen 0 1280x800x24" mono Launcher.Tests.exe "$@" 2> >(grep -v "^ALSA lib" >&2)
 fi
