@@ -244,14 +244,14 @@ namespace Launcher.Classes
             version1ErrorCheck.AddRange(version1.Split('.'));
             version2ErrorCheck.AddRange(version2.Split('.'));
 
-            // Iterates by version1's part count; a version2 with fewer parts throws
-            // ArgumentOutOfRangeException here.
-            for (int i = 0; i < version1ErrorCheck.Count; i++)
+            // Iterates over the longer version, so a part that only one version has makes it the
+            // higher one.
+            for (int i = 0; i < Math.Max(version1ErrorCheck.Count, version2ErrorCheck.Count); i++)
             {
                 int error = 0;
-                if (version1ErrorCheck[i] != null)
+                if (i < version1ErrorCheck.Count)
                     error++;
-                if (version2ErrorCheck[i] != null)
+                if (i < version2ErrorCheck.Count)
                     error += 2;
 
                 // error is 1 for version1 only, 2 for version2 only, 3 for both.
