@@ -1,12 +1,15 @@
 #!/usr/bin/env bash
 # Builds the launcher, its stand-ins and the tests, then runs the xunit.v3 test exe with mono under
-# an X display (Xvfb where there is none), with a fresh HOME.
+# an X display (Xvfb where there is none), with a fresh HOME and the local update server of
+# tests/servers.sh (root) running.
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 dotnet build "$root/tests/Launcher.Tests/Launcher.Tests.csproj" -nologo -v q
 gcc -shared -fPIC -o "$root/stubs/user32/libuser32.so" "$root/stubs/user32/user32.c"
 out="$root/tests/Launcher.Tests/bin/Debug/net48"
 home=$(mktemp -d)
+bash "$root/tests/servers.sh" start
+trap 'bash "$root/tests/servers.sh" stop' EXIT
 cd "$out"
 export HOME="$home" MONO_IOMAP=all LD_LIBRARY_PATH="$root/stubs/user32"
 LAUNCHER_RUNTIME=$(sh "$root/stubs/process-name.sh")

@@ -26,6 +26,9 @@ namespace Launcher.Tests
         static Install()
         {
             Environment.SetEnvironmentVariable("GAME_RECORD", RecordFile);
+            // Every launcher built in this one process checks for updates; Mono keeps a connection
+            // of a failed (404) manifest request, and the default of two would soon be used up.
+            System.Net.ServicePointManager.DefaultConnectionLimit = 100;
         }
 
         public static string Home => Environment.GetFolderPath(Environment.SpecialFolder.Personal);
@@ -86,24 +89,44 @@ namespace Launcher.Tests
             return File.Exists(RecordFile) ? File.ReadAllLines(RecordFile) : new string[0];
         }
 
-        /// <summary>Runs the body on a thread of its own, so the message queue state it leaves goes with it.</summary>
+        static readonly System.Collections.Concurrent.BlockingCollection<Action> UiWork = new System.Collections.Concurrent.BlockingCollection<Action>();
+        static Thread uiThread;
+
+        /// <summary>
+        /// Runs the body on the one UI thread of the test run, as the launcher has one: Mono hands
+        /// the completion of a BackgroundWorker to the first thread that made controls.
+        /// </summary>
         public static void OnUiThread(Action body)
         {
-            Exception failure = null;
-            Thread thread = new Thread(() =>
+            if (uiThread == null)
             {
-                try
+                uiThread = new Thread(() =>
                 {
-                    body();
-                }
-                catch (Exception e)
+                    foreach (Action work in UiWork.GetConsumingEnumerable())
+                    {
+                        work();
+                    }
+                }) { IsBackground = true };
+                uiThread.SetApartmentState(ApartmentState.STA);
+                uiThread.Start();
+            }
+            Exception failure = null;
+            using (ManualResetEventSlim done = new ManualResetEventSlim())
+            {
+                UiWork.Add(() =>
                 {
-                    failure = e;
-                }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
+                    try
+                    {
+                        body();
+                    }
+                    catch (Exception e)
+                    {
+                        failure = e;
+                    }
+                    done.Set();
+                });
+                done.Wait();
+            }
             if (failure != null)
             {
                 throw new Exception("UI thread failed", failure);
