@@ -16,6 +16,13 @@ namespace Microsoft.Toolkit.Forms.UI.Controls
 
         public Uri Source { get; private set; }
 
+        public WebViewCompatible()
+        {
+            SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.ResizeRedraw, true);
+            BackColor = Color.White;
+            ForeColor = Color.Black;
+        }
+
         public void Navigate(string source)
         {
             Navigate(new Uri(source));
@@ -48,7 +55,10 @@ namespace Microsoft.Toolkit.Forms.UI.Controls
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, ForeColor);
+            using (Brush textBrush = new SolidBrush(ForeColor))
+            {
+                e.Graphics.DrawString(Text, Font, textBrush, ClientRectangle);
+            }
         }
     }
 }
