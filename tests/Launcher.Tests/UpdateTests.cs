@@ -30,14 +30,11 @@ namespace Launcher.Tests
             Install.OnUiThread(() =>
             {
                 LauncherPane pane = new LauncherPane(new string[0]);
-                // Its own check is done once the manifest line was read and the worker completed.
-                Install.PumpUntil(() =>
-                {
-                    string log = Install.Log(Install.Home);
-                    int manifestRead = log.IndexOf("Line found as: 1.2.0");
-                    return manifestRead > 0 && log.IndexOf("Updates have been checked for", manifestRead) > 0;
-                }, 30000);
+                // The check reads the manifest, then its worker completes on this thread (the log
+                // may also hold lines of an earlier launcher's check).
+                Install.PumpUntil(() => Install.Log(Install.Home).Contains("Line found as: 1.2.0"), 30000);
                 updates = Install.Buttons(pane).Find(b => b.targetType == "TrueUpdate");
+                Install.PumpUntil(() => updates.Text != "Updates", 5000);
                 pane.Dispose();
             });
             Assert.Contains("Version: " + installedVersion, Install.Log(Install.Home));
