@@ -57,11 +57,7 @@ namespace Launcher.Tests
             Process launcher = Install.StartLauncher(bundle, home, "");
             try
             {
-                Stopwatch watch = Stopwatch.StartNew();
-                while (!Install.Log(home).Contains("Muti launcher game found: GameB") && watch.ElapsedMilliseconds < 20000)
-                {
-                    System.Threading.Thread.Sleep(100);
-                }
+                Install.WaitFor(() => Install.Log(home).Contains("Muti launcher game found: GameB"), 20000);
                 string log = Install.Log(home);
                 Assert.Contains("Showing Muti select screen", log);
                 Assert.Contains("Muti launcher game found: GameA", log);

@@ -143,6 +143,16 @@ namespace Launcher.Tests
             }
         }
 
+        /// <summary>Waits, without pumping messages, for what another process or thread does.</summary>
+        public static void WaitFor(Func<bool> condition, int milliseconds = 15000)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition() && watch.ElapsedMilliseconds < milliseconds)
+            {
+                Thread.Sleep(100);
+            }
+        }
+
         public static IEnumerable<Control> All(Control parent)
         {
             foreach (Control child in parent.Controls)

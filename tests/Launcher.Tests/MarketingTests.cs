@@ -63,11 +63,7 @@ namespace Launcher.Tests
                 folder, new System.Collections.Generic.Dictionary<string, string> { { "HOME", home }, { "MONO_IOMAP", "all" } });
             try
             {
-                Stopwatch watch = Stopwatch.StartNew();
-                while (!Install.Log(home).Contains("2 Marketing Browser made") && watch.ElapsedMilliseconds < 20000)
-                {
-                    System.Threading.Thread.Sleep(100);
-                }
+                Install.WaitFor(() => Install.Log(home).Contains("2 Marketing Browser made"), 20000);
                 string log = Install.Log(home);
                 Assert.Contains("New Pic box called: PictureBox_", log);
                 Assert.Contains("2 Marketing panel pic attached", log);

@@ -16,15 +16,6 @@ namespace Launcher.Tests
             Directory.CreateDirectory(home);
         }
 
-        static void WaitFor(System.Func<bool> condition, int milliseconds = 15000)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!condition() && watch.ElapsedMilliseconds < milliseconds)
-            {
-                System.Threading.Thread.Sleep(100);
-            }
-        }
-
         static void End(Process process)
         {
             if (!process.HasExited)
@@ -39,7 +30,7 @@ namespace Launcher.Tests
             string folder = Install.NewInstall();
             Process launcher = Install.StartLauncher(folder, home, "-a skiplauncher -b LAUNCHEROFFLINE");
             Assert.True(launcher.WaitForExit(20000));
-            WaitFor(() => Install.Records().Length > 0);
+            Install.WaitFor(() => Install.Records().Length > 0);
             Assert.Equal("Game.exe|-a -b|" + folder, Assert.Single(Install.Records()));
             Assert.Equal("", Install.Log(home));
         }
@@ -55,7 +46,7 @@ namespace Launcher.Tests
             File.Copy(folder + "/MapEditor.exe", folder + "/bin/TheGame.exe");
             Process launcher = Install.StartLauncher(folder, home, "SKIPLAUNCHER -x");
             Assert.True(launcher.WaitForExit(20000));
-            WaitFor(() => Install.Records().Length > 0);
+            Install.WaitFor(() => Install.Records().Length > 0);
             Assert.Equal("TheGame.exe|-x|" + folder, Assert.Single(Install.Records()));
         }
 
@@ -68,7 +59,7 @@ namespace Launcher.Tests
             Install.Links(folder);
             Process launcher = Install.StartLauncher(folder, home, "-x", new Dictionary<string, string> { { "SteamAppId", "4242" }, { "SteamTenfoot", "1" } });
             Assert.True(launcher.WaitForExit(30000));
-            WaitFor(() => Install.Records().Length > 0);
+            Install.WaitFor(() => Install.Records().Length > 0);
             Assert.Equal("Game.exe|-x -cfg|" + folder + "/Sub", string.Join("\n", Install.Records()));
             Assert.Contains("Trying to kill launcher!", Install.Log(home));
         }
@@ -81,7 +72,7 @@ namespace Launcher.Tests
             Process launcher = Install.StartLauncher(folder, home, "", new Dictionary<string, string> { { "SteamAppId", "4242" } });
             try
             {
-                WaitFor(() => Install.Log(home).Contains("Launcher is set up!"));
+                Install.WaitFor(() => Install.Log(home).Contains("Launcher is set up!"));
                 Assert.False(launcher.WaitForExit(3000));
                 Assert.Contains("If steam has started True", Install.Log(home));
                 Assert.DoesNotContain("Trying to kill launcher!", Install.Log(home));
@@ -102,7 +93,7 @@ namespace Launcher.Tests
             Process second = null;
             try
             {
-                WaitFor(() => Install.Log(home).Contains("Launcher is set up!"));
+                Install.WaitFor(() => Install.Log(home).Contains("Launcher is set up!"));
                 // The first launcher's own check runs a second after its start.
                 System.Threading.Thread.Sleep(2000);
                 second = Install.StartLauncher(folder, home, "");
