@@ -16,5 +16,7 @@ export MONO_IOMAP=all LD_LIBRARY_PATH="$root/stubs/user32"
 if [ -n "${DISPLAY:-}" ]; then
     exec "$runtime" Launcher.exe "$@"
 else
-    exec xvfb-run -a -s "-screen 0 1280x800x24" mono Launcher.exe "$@"
+    # A bare Xvfb has no window manager, so no window is ever active, and the window drag needs
+    # the active form: openbox, where installed, is that window manager.
+    exec xvfb-run -a -s "-screen 0 1280x800x24" sh -c 'if command -v openbox > /dev/null; then openbox & fi; exec "$0" Launcher.exe "$@"' "$runtime" "$@"
 fi

@@ -26,6 +26,7 @@ namespace Launcher.Tests
                 LauncherPane pane = new LauncherPane(new string[0]);
                 pane.Show();
                 Install.PumpUntil(() => Install.All(pane).OfType<WebViewCompatible>().Any(w => w.Visible));
+                Assert.True(Install.All(pane).OfType<WebViewCompatible>().Any(), "No web view. " + string.Join(" | ", Install.Log(Install.Home).Split('\n').Where(l => l.Contains("conected") || l.Contains("]2 "))));
                 WebViewCompatible webView = Install.All(pane).OfType<WebViewCompatible>().Single();
                 Assert.True(webView.Visible);
                 Assert.Equal("https://www.studio-one.example/newlauncher/steam/game/example-game", webView.Source.ToString());
