@@ -63,6 +63,10 @@ namespace Launcher.Tests
 
         public static void ResetUser()
         {
+            // The log of the launcher built last is about to go; until the next launcher makes its
+            // own, the static logger (which the internet check of that next launcher writes to
+            // before) points at a file that stays.
+            Launcher.Classes.Logger.CreateLogFile(Path.Combine(Path.GetTempPath(), "launcher-tests-between.log"));
             if (Directory.Exists(Home + "/My Games"))
             {
                 Directory.Delete(Home + "/My Games", true);
