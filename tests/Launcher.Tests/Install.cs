@@ -66,7 +66,7 @@ namespace Launcher.Tests
             // The log of the launcher built last is about to go; until the next launcher makes its
             // own, the static logger (which the internet check of that next launcher writes to
             // before) points at a file that stays.
-            Launcher.Classes.Logger.CreateLogFile(Path.Combine(Path.GetTempPath(), "launcher-tests-between.log"));
+            global::Launcher.Classes.Logger.CreateLogFile(Path.Combine(Path.GetTempPath(), "launcher-tests-between.log"));
             if (Directory.Exists(Home + "/My Games"))
             {
                 Directory.Delete(Home + "/My Games", true);

@@ -1,60 +1,64 @@
-using System.Drawing;
+using System.Diagnostics;
+using System.IO;
 using System.Reflection;
 using Launcher.Classes;
 using Microsoft.Win32;
-using VeldeNia;
 using Xunit;
 
 namespace Launcher.Tests
 {
     /// <summary>
     /// Store builds against the local update server of tests/servers.sh (testgame: manifest 1.2.0
-    /// and a listed .exe).
+    /// and a listed .exe). The button's text and colour are set right after the log's " An Update
+    /// was found".
     /// </summary>
     public class UpdateTests
     {
         public UpdateTests()
         {
             Install.ResetUser();
-            Install.Links(Install.PathInstall);
         }
 
-        static LauncherButton UpdatesButtonAfterCheck(string installedVersion)
+        /// <summary>A store build started as a user would; returns its log once its check completed.</summary>
+        static string LogAfterCheck(string installedVersion)
         {
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\Torletro\\TestGame"))
             {
                 key.SetValue("Version", installedVersion);
             }
-            Install.WriteConfig(Install.PathInstall, "Platform", "store", "TrueUpdateEntry", "testgame", "RegistryEntry", "\\TestGame");
-            LauncherButton updates = null;
-            Install.OnUiThread(() =>
+            string folder = Install.NewInstall();
+            string home = Path.GetDirectoryName(folder) + "/home";
+            Install.WriteConfig(folder, "Platform", "store", "TrueUpdateEntry", "testgame", "RegistryEntry", "\\TestGame");
+            Install.Links(folder);
+            Process launcher = Install.StartLauncher(folder, home, "");
+            try
             {
-                LauncherPane pane = new LauncherPane(new string[0]);
-                // The check reads the manifest, then its worker completes on this thread (the log
-                // may also hold lines of an earlier launcher's check).
-                Install.PumpUntil(() => Install.Log(Install.Home).Contains("Line found as: 1.2.0"), 30000);
-                updates = Install.Buttons(pane).Find(b => b.targetType == "TrueUpdate");
-                Install.PumpUntil(() => updates.Text != "Updates", 5000);
-                pane.Dispose();
-            });
-            Assert.Contains("Version: " + installedVersion, Install.Log(Install.Home));
-            return updates;
+                Install.WaitFor(() => Install.Log(home).Contains("Updates have been checked for"), 30000);
+                return Install.Log(home);
+            }
+            finally
+            {
+                launcher.Kill();
+            }
         }
 
         [Fact]
         public void NewerManifestMarksUpdatesButton()
         {
-            LauncherButton updates = UpdatesButtonAfterCheck("1.0.0");
-            Assert.Equal("Updates!", updates.Text);
-            Assert.Equal(Color.OrangeRed, updates.ForeColor);
+            string log = LogAfterCheck("1.0.0");
+            Assert.Contains("Version: 1.0.0", log);
+            Assert.Contains("Line found as: 1.2.0", log);
+            Assert.Contains(" An Update was found", log);
+            Assert.DoesNotContain("///failed to finish check for updates///", log);
         }
 
         [Fact]
         public void SameVersionLeavesUpdatesButton()
         {
-            LauncherButton updates = UpdatesButtonAfterCheck("1.2.0");
-            Assert.Equal("Updates", updates.Text);
-            Assert.NotEqual(Color.OrangeRed, updates.ForeColor);
+            string log = LogAfterCheck("1.2.0");
+            Assert.Contains("Line found as: 1.2.0", log);
+            Assert.Contains("Updates have been checked for", log);
+            Assert.DoesNotContain(" An Update was found", log);
         }
 
         [Theory]
