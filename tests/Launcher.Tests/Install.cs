@@ -193,11 +193,6 @@ namespace Launcher.Tests
             Invoke(button, "OnClick", EventArgs.Empty);
         }
 
-        public static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(owner);
-        }
-
         /// <summary>A copy of the built launcher in a folder of its own, for runs out of process.</summary>
         public static string NewInstall(string name = "game")
         {
