@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Builds the launcher, its stand-ins and the tests, then runs the xunit.v3 test exe with mono under
-# an X display (Xvfb where there is none), with a fresh HOME and the local update server of
-# tests/servers.sh (root) running.
+# an X display (Xvfb where there is none), with a fresh HOME, no sound card (stubs/alsa) and the
+# local update server of tests/servers.sh (root) running.
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 dotnet build "$root/tests/Launcher.Tests/Launcher.Tests.csproj" -nologo -v q
@@ -11,11 +11,11 @@ home=$(mktemp -d)
 bash "$root/tests/servers.sh" start
 trap 'bash "$root/tests/servers.sh" stop' EXIT
 cd "$out"
-export HOME="$home" MONO_IOMAP=all LD_LIBRARY_PATH="$root/stubs/user32"
+export HOME="$home" MONO_IOMAP=all LD_LIBRARY_PATH="$root/stubs/user32" ALSA_CONFIG_PATH="$root/stubs/alsa/asound.conf"
 LAUNCHER_RUNTIME=$(sh "$root/stubs/process-name.sh")
 export LAUNCHER_RUNTIME
 if [ -n "${DISPLAY:-}" ]; then
-    mono Launcher.Tests.exe "$@" 2> >(grep -v "^ALSA lib" >&2)
+    mono Launcher.Tests.exe "$@"
 else
-    xvfb-run -a -s "-screen 0 1280x800x24" mono Launcher.Tests.exe "$@" 2> >(grep -v "^ALSA lib" >&2)
+    xvfb-run -a -s "-screen 0 1280x800x24" mono Launcher.Tests.exe "$@"
 fi
