@@ -26,11 +26,6 @@ namespace Launcher.Tests
         static Install()
         {
             Environment.SetEnvironmentVariable("GAME_RECORD", RecordFile);
-            // Every launcher built in this one process checks for updates and the internet, with
-            // blocking calls on pool threads; Mono keeps a connection of a failed (404) manifest
-            // request, and its pool adds threads slowly: neither default would last the run.
-            System.Net.ServicePointManager.DefaultConnectionLimit = 100;
-            ThreadPool.SetMinThreads(64, 64);
         }
 
         public static string Home => Environment.GetFolderPath(Environment.SpecialFolder.Personal);
