@@ -8,7 +8,7 @@
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 dotnet build "$root/src/Launcher/Launcher.csproj" -nologo -v q
-gcc -shared -fPIC -o "$root/stubs/user32/libuser32.so" "$root/stubs/user32/user32.c"
+gcc -shared -fPIC -o "$root/stubs/user32/libuser32.so" "$root/stubs/user32/user32.c" -lX11
 install="$root/src/Launcher/bin/Debug/net48"
 sh "$root/stubs/winpaths.sh" "$install"
 runtime=$(sh "$root/stubs/process-name.sh")
@@ -19,6 +19,6 @@ if [ -n "${DISPLAY:-}" ]; then
     exec "$runtime" Launcher.exe "$@"
 else
     # A bare Xvfb has no window manager, so no window is ever active, and the window drag needs
-    # the active form: openbox, where installed, is that window manager.
+    # the active form and a window manager to move it: openbox, where installed, is that manager.
     exec xvfb-run -a -s "-screen 0 1280x800x24" sh -c 'if command -v openbox > /dev/null; then openbox & fi; exec "$0" Launcher.exe "$@"' "$runtime" "$@"
 fi

@@ -1,11 +1,11 @@
 #!/usr/bin/env bash
 # Builds the launcher, its stand-ins and the tests, then runs the xunit.v3 test exe with mono under
-# an X display (Xvfb where there is none), with a fresh HOME, no sound card (stubs/alsa) and the
-# local update server of tests/servers.sh (root) running.
+# an X display (Xvfb with the openbox window manager where there is none), with a fresh HOME, no
+# sound card (stubs/alsa) and the local update server of tests/servers.sh (root) running.
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 dotnet build "$root/tests/Launcher.Tests/Launcher.Tests.csproj" -nologo -v q
-gcc -shared -fPIC -o "$root/stubs/user32/libuser32.so" "$root/stubs/user32/user32.c"
+gcc -shared -fPIC -o "$root/stubs/user32/libuser32.so" "$root/stubs/user32/user32.c" -lX11
 out="$root/tests/Launcher.Tests/bin/Debug/net48"
 home=$(mktemp -d)
 bash "$root/tests/servers.sh" start
@@ -17,5 +17,6 @@ export LAUNCHER_RUNTIME
 if [ -n "${DISPLAY:-}" ]; then
     mono Launcher.Tests.exe "$@"
 else
-    xvfb-run -a -s "-screen 0 1280x800x24" mono Launcher.Tests.exe "$@"
+    # The window drag test needs a window manager: openbox, as stubs/start.sh runs it.
+    xvfb-run -a -s "-screen 0 1280x800x24" sh -c 'openbox & exec mono Launcher.Tests.exe "$@"' sh "$@"
 fi

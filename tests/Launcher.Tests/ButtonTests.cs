@@ -1,10 +1,10 @@
-using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Launcher.Classes;
 using VeldeNia;
 using Xunit;
 
@@ -84,50 +84,27 @@ namespace Launcher.Tests
             }
         }
 
-        [DllImport("libX11.so.6")]
-        static extern IntPtr XOpenDisplay(IntPtr name);
-
-        [DllImport("libX11.so.6")]
-        static extern IntPtr XDefaultRootWindow(IntPtr display);
-
-        [DllImport("libX11.so.6")]
-        static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
-
-        [DllImport("libX11.so.6")]
-        static extern int XChangeProperty(IntPtr display, IntPtr window, IntPtr property, IntPtr type, int format, int mode, ref IntPtr data, int count);
-
-        [DllImport("libX11.so.6")]
-        static extern int XCloseDisplay(IntPtr display);
-
-        /// <summary>
-        /// There is no window manager under Xvfb: this sets the root window's _NET_ACTIVE_WINDOW,
-        /// which Mono reads for Form.ActiveForm, as one would.
-        /// </summary>
-        static void SetActiveWindow(IntPtr window)
-        {
-            IntPtr display = XOpenDisplay(IntPtr.Zero);
-            XChangeProperty(display, XDefaultRootWindow(display), XInternAtom(display, "_NET_ACTIVE_WINDOW", false), (IntPtr)33, 32, 0, ref window, 1);
-            XCloseDisplay(display);
-        }
-
         [Fact]
-        public void PressOnPanelAsksWindowsToDragTheWindow()
+        public void DragOnPanelMovesWindowAndOpenSettingsPanel()
         {
-            string user32Log = Path.Combine(Path.GetTempPath(), "launcher-tests-user32.txt");
-            File.Delete(user32Log);
-            Environment.SetEnvironmentVariable("USER32_LOG", user32Log);
+            // A press, a 100 px move and a release through the window manager (openbox, tests/run.sh).
             Install.WriteConfig(Install.PathInstall);
             Install.OnUiThread(() =>
             {
                 LauncherPane pane = new LauncherPane(new string[0]);
                 pane.Show();
-                SetActiveWindow(pane.Handle);
-                Install.PumpUntil(() => Form.ActiveForm == pane, 3000);
-                Control panel = Install.All(pane).First(c => c.GetType().Name == "ModifiedTableLayoutPanel");
-                Install.Invoke(panel, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Install.PumpUntil(() => Form.ActiveForm == pane, 5000);
+                Install.Click(Install.All(pane).Single(c => c.Name == "buttonSettings"));
+                Point start = pane.Location;
+                Point press = pane.PointToScreen(new Point(300, 300));
+                Assert.IsType<ModifiedTableLayoutPanel>(Install.All(pane).Last(c => c.Visible && c.RectangleToScreen(c.ClientRectangle).Contains(press)));
+                Process xdotool = Install.Run("xdotool", "mousemove " + press.X + " " + press.Y + " sleep 0.3 mousedown 1 sleep 0.3 mousemove_relative -- -50 -50 sleep 0.2 mousemove_relative -- -50 -50 sleep 0.3 mouseup 1");
+                Install.PumpUntil(() => xdotool.HasExited && pane.Location != start);
+                Install.PumpUntil(() => pane.Location == new Point(start.X - 100, start.Y - 100), 2000);
+                Assert.Equal(new Point(start.X - 100, start.Y - 100), pane.Location);
+                Assert.Equal(pane.Location, pane.formSettings.Location);
                 pane.Dispose();
             });
-            Assert.Matches(@"^hwnd=-?\d+ msg=161 wParam=2$", Assert.Single(File.ReadAllLines(user32Log)));
         }
     }
 }
