@@ -44,6 +44,7 @@ namespace Launcher.Tests
             Install.OnUiThread(() =>
             {
                 LauncherPane pane = new LauncherPane(new[] { "LAUNCHEROFFLINE" });
+                Assert.Single(Install.Buttons(pane), b => b.Text == "Play");
                 pane.Dispose();
             });
             Assert.DoesNotContain("setting up for Marketing browser", Install.Log(Install.Home));
