@@ -99,9 +99,9 @@ namespace Launcher.Tests
                 Point press = pane.PointToScreen(new Point(300, 300));
                 Assert.IsType<ModifiedTableLayoutPanel>(Install.All(pane).Last(c => c.Visible && c.RectangleToScreen(c.ClientRectangle).Contains(press)));
                 Process xdotool = Install.Run("xdotool", "mousemove " + press.X + " " + press.Y + " sleep 0.3 mousedown 1 sleep 0.3 mousemove_relative -- -50 -50 sleep 0.2 mousemove_relative -- -50 -50 sleep 0.3 mouseup 1");
-                Install.PumpUntil(() => xdotool.HasExited && pane.Location != start);
-                Install.PumpUntil(() => pane.Location == new Point(start.X - 100, start.Y - 100), 2000);
-                Assert.Equal(new Point(start.X - 100, start.Y - 100), pane.Location);
+                Point moved = new Point(start.X - 100, start.Y - 100);
+                Install.PumpUntil(() => xdotool.HasExited && pane.Location == moved);
+                Assert.Equal(moved, pane.Location);
                 Assert.Equal(pane.Location, pane.formSettings.Location);
                 pane.Dispose();
             });
