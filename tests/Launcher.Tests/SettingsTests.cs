@@ -63,6 +63,19 @@ namespace Launcher.Tests
         }
 
         [Fact]
+        public void ThemeFolderWithoutImagesStillOffersMain()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "launcher-tests", System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Install.OnUiThread(() =>
+            {
+                ThemeSelector themes = new ThemeSelector("Main", folder);
+                Assert.Equal(new[] { "Main" }, themes.Items.Cast<string>());
+                Assert.Equal("Main", themes.GetSelectedTheme());
+            });
+        }
+
+        [Fact]
         public void SoundToggleStoresSoundOffAndShowsItsImage()
         {
             Install.OnUiThread(() =>

@@ -44,8 +44,8 @@ namespace Launcher.Classes
             // Reads the folder once at construction; themes added later appear only when a new
             // selector is built.
             List<FileInfo> files = new List<FileInfo>(di.GetFiles("*.*"));
-            // Unanchored, so it matches anywhere in the extension; ".pngx" would also pass.
-            Regex imageExtensionMatch = new Regex(@"\.(bmp|gif|jpg|jpeg|jpe|jif|jfif|jfi|png|tiff|tif)", RegexOptions.IgnoreCase);
+            // Anchored at the end, so the whole extension must be an image one; ".pngx" does not pass.
+            Regex imageExtensionMatch = new Regex(@"\.(bmp|gif|jpg|jpeg|jpe|jif|jfif|jfi|png|tiff|tif)$", RegexOptions.IgnoreCase);
             Logger.AddLog("Adding Themes to list:" + files.Count);
             foreach (FileInfo file1 in files)
             {
@@ -64,8 +64,8 @@ namespace Launcher.Classes
             }
             if (!Items.Contains("Main"))
             {
-                // Inserts at index 1, which throws if no image was found and the list is empty.
-                Items.Insert(1, "Main");
+                // Inserts at index 1, or at 0 when no image was found and the list is empty.
+                Items.Insert(Math.Min(1, Items.Count), "Main");
             }
 
             // SelectedIndex is still -1 here, so this takes the branch that matches the saved
