@@ -85,8 +85,8 @@ namespace Launcher.Classes
         }
 
         /// <summary>
-        /// Scans listing lines for a month token and tracks the latest date seen; returns "" when
-        /// no line contains ".exe".
+        /// Scans listing lines for a month token and tracks the latest date seen; returns the
+        /// version after "-v" in the ".exe" line found, or "" when no line contains ".exe".
         /// </summary>
         String GetUpdateVersion(string[] directoryList)
         {
@@ -151,7 +151,7 @@ namespace Launcher.Classes
                     // above guarantees such a line exists.
                     if ((item.Contains(".exe")) && (latestData.Date <= checkLastaccessDate.Date))
                     {
-                        item.Substring((item.IndexOf("-v") + 2), (item.Length - 4) - ((item.IndexOf("-v") + 2)));
+                        updateVersion = item.Substring((item.IndexOf("-v") + 2), (item.Length - 4) - ((item.IndexOf("-v") + 2)));
                         complete = true;
                     }
                 }
@@ -298,11 +298,11 @@ namespace Launcher.Classes
                                     result = ComplexCompare(version1ErrorCheck[i], checkIntInput2);
                                     break;
                                 case 3:
-                                    // Equal integers never reach here, because equal strings were
-                                    // skipped, except forms like "01" against "1", which report 2.
+                                    // Equal strings were skipped; forms like "01" against "1" are
+                                    // equal numbers and leave result 0.
                                     if (checkIntInput1 > checkIntInput2)
                                         result = 1;
-                                    else
+                                    else if (checkIntInput1 < checkIntInput2)
                                         result = 2;
                                     break;
                                 default:
