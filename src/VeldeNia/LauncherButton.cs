@@ -197,10 +197,15 @@ namespace VeldeNia
         /// </summary>
         public void ChangeImage(Bitmap bitmap)
         {
-
+            // The hover images replaced here were made for this button alone, so they are released
+            // once the button shows the new picture.
+            Image previousUnlit = unlit_image;
+            Image previousLit = lit_image;
             Image = bitmap;
             unlit_image = bitmap;
             lit_image = ImageMod.HighlightImage(Image, NewColor);
+            previousUnlit?.Dispose();
+            previousLit?.Dispose();
         }
 
 

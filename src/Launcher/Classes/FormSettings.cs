@@ -369,15 +369,15 @@ namespace Launcher.Classes
                 }
                 else if (btn.targetType == "SoundToggle")
                 {
-                    // The in-memory flag flips before the save; if the save throws, the flag stays
-                    // flipped while the icon is not updated.
-                    launcherPane.boolSoundOn = !launcherPane.boolSoundOn;
-                    bool changeBool = launcherPane.boolSoundOn;
+                    // The in-memory flag flips only after the save; if the save throws, the flag
+                    // and the icon keep the saved state.
+                    bool changeBool = !launcherPane.boolSoundOn;
                     //Save the toggle to config file
                     ExeConfigurationFileMap configFile = new ExeConfigurationFileMap { ExeConfigFilename = userSettings };
                     Configuration config = ConfigurationManager.OpenMappedExeConfiguration(configFile, ConfigurationUserLevel.None);
                     ConfigLoader.SetConfigLine(config, "Sound", changeBool.ToString());
                     config.Save(ConfigurationSaveMode.Modified);
+                    launcherPane.boolSoundOn = changeBool;
                     if (launcherPane.boolSoundOn)
                     {
                         if (launcherPane.brand == "Matrix")
@@ -417,6 +417,10 @@ namespace Launcher.Classes
                 // All exceptions are swallowed and only logged, so a failed click has no visible
                 // effect for the user.
                 Logger.AddLog("Setting button of type: " + btn.targetType + ". Failed to be clicked");
+            }
+            finally
+            {
+                procLaunchTarget.Dispose();
             }
         }
         //Housekeeping Code Blocks

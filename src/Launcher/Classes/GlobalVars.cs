@@ -376,6 +376,7 @@ namespace Launcher.Classes
                 g.DrawImage(image, new Rectangle(0, 0, image.Width, image.Height),
                             0, 0, image.Width, image.Height,
                             GraphicsUnit.Pixel, imageAttributes);
+                imageAttributes.Dispose();
             }
 
             return mainScreen;
@@ -487,7 +488,7 @@ namespace Launcher.Classes
 
         /// <summary>
         /// Returns null on any failure, such as a missing image file, so callers must check for it.
-        /// The source bitmap made from the file is not disposed and keeps that file open.
+        /// The source bitmap made from the file is disposed once resized, so the file is not kept open.
         /// </summary>
         internal static PictureBox AddPictureBox(Point location, 
                                                 System.Drawing.Size size,
@@ -506,7 +507,10 @@ namespace Launcher.Classes
                 x.Text = name;  
                 x.Enabled = enabled;
                 // The image is stretched to the box size without keeping its aspect ratio.
-                x.Image = ResizeImage(new Bitmap(initialImage), size);
+                using (Bitmap bitmapSource = new Bitmap(initialImage))
+                {
+                    x.Image = ResizeImage(bitmapSource, size);
+                }
                 Logger.AddLog("     New Pic box called: " + name);
                 return x;
             }

@@ -26,26 +26,30 @@ namespace Launcher.Classes
                 try
                 {
                     // chequea que tienes conexion a internet buscando si la IP esta disponible (200 milisegundos de tiempo de espera)
-                    if (new Ping().Send(checkuri,200).Status == IPStatus.Success)
+                    using (Ping ping = new Ping())
                     {
-                        state = true;
-                        return true;
+                        if (ping.Send(checkuri,200).Status == IPStatus.Success)
+                        {
+                            state = true;
+                            return true;
+                        }
                     }
 
                     // si la direccion IP no responde entonces una conexion que comprueba la URL (en milisegundos)
-                    HttpClient hc = new HttpClient() { Timeout = TimeSpan.FromMilliseconds(200) };
-
-                    try
+                    using (HttpClient hc = new HttpClient() { Timeout = TimeSpan.FromMilliseconds(200) })
                     {
+                        try
+                        {
                         
-                        // Any completed response counts as connected, whatever its status code.
-                        await hc.GetAsync(url);
-                        state = true;
-                    }
+                            // Any completed response counts as connected, whatever its status code.
+                            (await hc.GetAsync(url)).Dispose();
+                            state = true;
+                        }
 
-                    catch (TimeoutException)
-                    {
+                        catch (TimeoutException)
+                        {
                         
+                        }
                     }
                 }
 
