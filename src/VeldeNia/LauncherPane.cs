@@ -1983,7 +1983,7 @@ namespace VeldeNia
         public static string GetExecutingDirectoryName()
         {
             Uri location = new Uri(Assembly.GetEntryAssembly().GetName().CodeBase);
-            return new FileInfo(location.AbsolutePath).Directory.FullName.Replace("%20", " ");
+            return new FileInfo(location.LocalPath).Directory.FullName;
         }
 
         private void KillDuplicateProcess()

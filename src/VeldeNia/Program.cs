@@ -105,6 +105,8 @@ namespace VeldeNia
                         return;
                     }
                 }
+                // No EXE entry: the folder search below starts the game instead.
+                throw new KeyNotFoundException("EXE");
             }
             catch
             {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Xml;
 using Xunit;
 
 namespace Launcher.Tests
@@ -48,6 +49,39 @@ namespace Launcher.Tests
             Assert.True(launcher.WaitForExit(20000));
             Install.WaitFor(() => Install.Records().Length > 0);
             Assert.Equal("TheGame.exe|-x|" + folder, Assert.Single(Install.Records()));
+        }
+
+        [Fact]
+        public void SkipLauncherWithConfigWithoutExeKeySearchesTheFolder()
+        {
+            string folder = Install.NewInstall();
+            XmlDocument xmlDoc = new XmlDocument();
+            xmlDoc.Load(folder + "/Launcher.exe.config");
+            XmlNode exe = xmlDoc.SelectSingleNode("//appSettings/add[@key='EXE']");
+            exe.ParentNode.RemoveChild(exe);
+            xmlDoc.Save(folder + "/Launcher.exe.config");
+            File.Delete(folder + "/RecordingGame.exe");
+            Process launcher = Install.StartLauncher(folder, home, "SKIPLAUNCHER -x");
+            Assert.True(launcher.WaitForExit(20000));
+            Install.WaitFor(() => Install.Records().Length > 0);
+            Assert.Equal("Game.exe|-x|" + folder, Assert.Single(Install.Records()));
+        }
+
+        [Fact]
+        public void InstallFolderWithAccentedNameStarts()
+        {
+            string folder = Install.NewInstall("jeu é");
+            Install.Links(folder);
+            Process launcher = Install.StartLauncher(folder, home, "");
+            try
+            {
+                Install.WaitFor(() => launcher.HasExited || Install.Log(home).Contains("Launcher is set up!"));
+                Assert.Contains("Launcher is set up!", Install.Log(home));
+            }
+            finally
+            {
+                End(launcher);
+            }
         }
 
         [Fact]
