@@ -117,11 +117,6 @@ namespace VeldeNia
             target = buttonTarget;
             Image = new Bitmap(source + imageSource);
             BackgroundImageLayout = ImageLayout.Zoom;
-            // An empty target keeps the default cursor to show the icon does nothing on click.
-            if (target == "")
-            {
-                Cursor = Cursors.Default;
-            }
             // Scales the icon to a height of 56 before the button is shrunk to 19 by 20.
             Image = ImageMod.ResizeImageRatio(Image, Image.Width, 56);
             FlatAppearance.MouseOverBackColor = Color.Transparent;
@@ -136,6 +131,12 @@ namespace VeldeNia
             // Repeated so the highlight images are built from the final, resized Image; handlers
             // are then attached twice, which is harmless as both set the same state.
             Construction(this, Highlight);
+            // An empty target keeps the default cursor to show the icon does nothing on click; set
+            // after Construction, which gives every button the hand cursor.
+            if (target == "")
+            {
+                Cursor = Cursors.Default;
+            }
             Logger.AddLog("community icon Has been created!!");
 
         }
@@ -172,7 +173,7 @@ namespace VeldeNia
             {
                 ForeColor = NewColor;
             }
-            else if (Image != null)
+            else if (lit_image != null)
             {
                 Image = lit_image;
             }

@@ -915,7 +915,7 @@ namespace VeldeNia
         {
             gameID = storeID;
             Logger.AddLog("     Setting gameID to: " + gameID);
-            website = "https://www.epicgames.com/store/product" + gogID;
+            website = "https://www.epicgames.com/store/product/" + gogID;
 
             // Epic builds have no launcher update or upgrade link and no Steam icon.
             boolUpdateButton = false;
@@ -2002,7 +2002,15 @@ namespace VeldeNia
                 {
                     if (singleProcess.Id != currentProcess.Id)
                     {
-                        singleProcess.Kill();
+                        try
+                        {
+                            singleProcess.Kill();
+                        }
+                        catch
+                        {
+                            // It ended after it was listed, or may not be ended (access denied).
+                            Logger.AddLog("Could not end the earlier launcher " + singleProcess.Id);
+                        }
                     }
                 }
             }
@@ -2318,6 +2326,8 @@ namespace VeldeNia
             {
                 g.DrawLine(dk, tabRect.Left, tabRect.Top, tabRect.Right, tabRect.Top);
             }
+            g.Dispose();
+            dk.Dispose();
 
             sender.BackgroundImage = bmp;
 

@@ -43,7 +43,7 @@ namespace Launcher.Tests
 
         [Theory]
         [InlineData("gog", "Matrix", "https://www.gog.com/game/slug", "https://www.studio-two.example/forums/viewforum.php?f=7", "https://www.studio-two.example/")]
-        [InlineData("epic", "Torletro", "https://www.epicgames.com/store/productslug", "https://www.studio-one.example/forum/viewforum.php?f=7", "https://www.studio-one.example/")]
+        [InlineData("epic", "Torletro", "https://www.epicgames.com/store/product/slug", "https://www.studio-one.example/forum/viewforum.php?f=7", "https://www.studio-one.example/")]
         [InlineData("store", "SyteRen", "https://www.studio-two.example/game/shop-slug", "https://www.studio-two.example/forums/viewforum.php?f=7", "https://www.studio-two.example/")]
         public void LinksFollowPlatformAndBrand(string platform, string brand, string productPage, string forum, string logoWebsite)
         {
