@@ -190,7 +190,7 @@ namespace VeldeNia
             this.buttonClose.TabIndex = 3;
             this.buttonClose.Text = "X";
             this.buttonClose.UseVisualStyleBackColor = false;
-            this.buttonClose.Click += new System.EventHandler(this.buttonClose_Click_1);
+            this.buttonClose.Click += new System.EventHandler(this.buttonClose_Click);
             // 
             // buttonMinimize
             // 
@@ -227,7 +227,7 @@ namespace VeldeNia
             this.buttonSettings.Size = new System.Drawing.Size(25, 25);
             this.buttonSettings.TabIndex = 5;
             this.buttonSettings.UseVisualStyleBackColor = false;
-            this.buttonSettings.Click += new System.EventHandler(this.button1_Click);
+            this.buttonSettings.Click += new System.EventHandler(this.buttonSettings_Click);
             // 
             // LauncherPane
             // 
@@ -243,7 +243,7 @@ namespace VeldeNia
             this.Name = "LauncherPane";
             this.Text = "Launcher";
             this.Load += new System.EventHandler(this.LauncherPane_Load);
-            this.Resize += new System.EventHandler(this.FormLauncher_Resize);
+            this.Resize += new System.EventHandler(this.LauncherPane_Resize);
             this.tableLayoutPanelTopLevel.ResumeLayout(false);
             this.tableLayoutPanelTopLevel.PerformLayout();
             this.tableLayoutPanelMidSecondLayer.ResumeLayout(false);

@@ -1307,7 +1307,7 @@ namespace VeldeNia
             sender.Controls.Add(label);
         }
 
-        private void buttonClose_Click_1(object sender, EventArgs e)
+        private void buttonClose_Click(object sender, EventArgs e)
         {
             Logger.AddLog("Attemting to close program");
             Application.Exit();
@@ -1320,7 +1320,7 @@ namespace VeldeNia
             Logger.AddLog("Launcher has been shrunk");
         }
 
-        private void FormLauncher_Resize(object sender, EventArgs e)
+        private void LauncherPane_Resize(object sender, EventArgs e)
         {
             // LastWindowState starts as Minimized, so the first Normal state counts as a change. A
             // restore after startexe's Hide makes the form visible again unless SkipLauncher is
@@ -1346,8 +1346,6 @@ namespace VeldeNia
                 }
             }
         }
-
-        //ButtonGeneric_Click start mark
 
         /// <summary>
         /// Deals with the various types of buttons in the launcher and how to open them.
@@ -1476,7 +1474,7 @@ namespace VeldeNia
             }
             Logger.AddLog("Button action compelled");
 
-        }//ButtonGeneric_Click end mark
+        }
        
         /// <summary>
         /// (Legacy) Changes the font to yellow from orange for manual mouseover
@@ -2016,7 +2014,7 @@ namespace VeldeNia
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonSettings_Click(object sender, EventArgs e)
         {
             Logger.AddLog("Tring to open Settings");
             // While the flag is set, further clicks only play the sound; this class never clears
