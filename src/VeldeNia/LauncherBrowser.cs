@@ -54,19 +54,17 @@ namespace VeldeNia
         /// </summary>
         private void NavigateTorletroPage(string navigationGameID, string navigationPlatform)
         {
-            string localGameID = navigationGameID;
-            string localPlatform = navigationPlatform;
-            if (localPlatform == "GOG")
+            if (navigationPlatform == "GOG")
             {
-                navigation = gogPage + localGameID;
+                navigation = gogPage + navigationGameID;
             }
-            else if (localPlatform == "Steam")
+            else if (navigationPlatform == "Steam")
             {
-                navigation = steamPage + localGameID;
+                navigation = steamPage + navigationGameID;
             }
             else
             {
-                navigation = storePage + localGameID;
+                navigation = storePage + navigationGameID;
             }
             Navigate(navigation);
         }

@@ -323,16 +323,14 @@ namespace VeldeNia
                     xDoc.Load(Directory.GetCurrentDirectory() + "\\multi.config");
                     // Throws if appSettings, MyGamesFolder or its value attribute is missing,
                     // which the catch reports as an invalid config.
-                    string myGamesVar = xDoc.SelectSingleNode("//appSettings").SelectSingleNode("MyGamesFolder").Attributes.GetNamedItem("value").Value.ToString();
+                    string myGamesVar = xDoc.SelectSingleNode("//appSettings").SelectSingleNode("MyGamesFolder").Attributes.GetNamedItem("value").Value;
 
                     //with the muti, it requires the subfolder be created for itself
                     new UserSettingsFile(Directory.GetCurrentDirectory() + "\\Launcher\\MutiLauncherSettings", "\\My Games\\Shared\\" + myGamesVar + "\\Launcher");
 
                     //then we load all the shared variables into memory ready for the swith 
 
-                    string path = "" + Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\My Games\\Shared\\" + myGamesVar + "\\Launcher\\MutiLauncherSettings.config";
-
-                    configFile.ExeConfigFilename = path;
+                    configFile.ExeConfigFilename = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\My Games\\Shared\\" + myGamesVar + "\\Launcher\\MutiLauncherSettings.config";
 
                     config = ConfigurationManager.OpenMappedExeConfiguration(configFile, ConfigurationUserLevel.None);
 
@@ -811,7 +809,7 @@ namespace VeldeNia
                 Logger.AddLog("setting up for Marketing browser");
                     // Started without waiting on it; exceptions are handled inside
                     // MarketingBrowser.
-                    Task t2 = Task.Factory.StartNew(() => MarketingBrowser(InternetConnectionTask));
+                    Task.Factory.StartNew(() => MarketingBrowser(InternetConnectionTask));
                 }
             }
             catch
@@ -1852,8 +1850,8 @@ namespace VeldeNia
                     break;
             }
 
-            int boxWidth = 350;  //350
-            int boxHeight = 384; //384
+            int boxWidth = 350;
+            int boxHeight = 384;
             Size boxSize = new Size(boxWidth, boxHeight);
             Logger.AddLog("2 Marketing panel setting up");
                 Panel holderPanel = new Panel();
@@ -1867,7 +1865,7 @@ namespace VeldeNia
             };
             holderData.updateTargetControl();
             Logger.AddLog("2 Marketing panel attached");
-            PictureBox offlinePicture = Launcher.Classes.ImageMod.AddPictureBox(new Point(0, 0), new Size(350, 384), offlinesource, "PictureBox_",false, 7);
+            PictureBox offlinePicture = Launcher.Classes.ImageMod.AddPictureBox(new Point(0, 0), boxSize, offlinesource, "PictureBox_",false, 7);
             Logger.AddLog("2 Marketing panel pic setting up");
             DataClass picData = new DataClass(holderPanel)
             {

@@ -49,7 +49,7 @@ namespace VeldeNia
             LauncherButton gameButton = (LauncherButton)sender;
             XmlDocument xDoc = new XmlDocument();
             xDoc.Load(Directory.GetCurrentDirectory() + "\\multi.config");
-            string myGamesVar = xDoc.SelectSingleNode("//appSettings").SelectSingleNode("MyGamesFolder").Attributes.GetNamedItem("value").Value.ToString();
+            string myGamesVar = xDoc.SelectSingleNode("//appSettings").SelectSingleNode("MyGamesFolder").Attributes.GetNamedItem("value").Value;
 
             ExeConfigurationFileMap configFile = new ExeConfigurationFileMap
             {

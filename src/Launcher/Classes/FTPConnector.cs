@@ -118,10 +118,8 @@ namespace Launcher.Classes
                             // " Mar 14  2021"; a line shorter than pos + 13 throws out of the
                             // method.
                             tryThis = item.Substring(pos, 13);
-                            tryThis.Substring(1, 3);
                             int monthint = Array.IndexOf(Months, item2) + 1;
                             string month = "";
-                            tryThis = item.Substring(pos, 13);
                             if (monthint < 10) { month = "0" + monthint.ToString(); }
                             else { month = monthint.ToString(); }
                             tryThis = tryThis.Trim();
@@ -138,7 +136,7 @@ namespace Launcher.Classes
                             }
                             // Only the date part is compared, so two entries on the same day never
                             // replace each other.
-                            if ((latestData.Date > checkLastaccessDate.Date))
+                            if (latestData.Date > checkLastaccessDate.Date)
                             {
                                 checkLastaccessDate = latestData;
                             }
@@ -149,7 +147,7 @@ namespace Launcher.Classes
                     }
                     // The loop ends only after an ".exe" line passes this check; the pre-check
                     // above guarantees such a line exists.
-                    if ((item.Contains(".exe")) && (latestData.Date <= checkLastaccessDate.Date))
+                    if (item.Contains(".exe") && latestData.Date <= checkLastaccessDate.Date)
                     {
                         updateVersion = item.Substring((item.IndexOf("-v") + 2), (item.Length - 4) - ((item.IndexOf("-v") + 2)));
                         complete = true;

@@ -193,7 +193,7 @@ namespace Launcher.Classes
                 buttonSpawnHeight = buttonSpawnHeight + button.Height + buttonHeightDifferential;
                 // The window grows 40 px per button from a base of 150. With five buttons the
                 // client height is 350.
-                newSettingWindowHeight += (40);
+                newSettingWindowHeight += 40;
             }
             this.ClientSize = new System.Drawing.Size(250, newSettingWindowHeight);
         }
@@ -454,7 +454,7 @@ namespace Launcher.Classes
             // labelSettings
             // 
             this.labelSettings.AutoSize = true;
-            this.labelSettings.Font = new System.Drawing.Font("Microsoft Sans Serif", (float)20);
+            this.labelSettings.Font = new System.Drawing.Font("Microsoft Sans Serif", 20F);
             this.labelSettings.Location = new System.Drawing.Point(72, 14);
             this.labelSettings.Name = "labelSettings";
             this.labelSettings.Size = new System.Drawing.Size(113, 31);

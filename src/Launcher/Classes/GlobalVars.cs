@@ -342,7 +342,7 @@ namespace Launcher.Classes
                 grLogo.DrawImage(imageToAdd, new Point(x, y));
                 grLogo.Dispose();
             }
-            return (Image)bitmapLogo;
+            return bitmapLogo;
         }
 
         /// <summary>

@@ -59,7 +59,7 @@ namespace Launcher.Classes
                 e.Cancel = true;
                 if (e.Uri != null && (e.Uri.Scheme == Uri.UriSchemeHttp || e.Uri.Scheme == Uri.UriSchemeHttps))
                 {
-                    System.Diagnostics.Process.Start((e.Uri.ToString()));
+                    System.Diagnostics.Process.Start(e.Uri.ToString());
                 }
             }
         }
