@@ -392,7 +392,7 @@ namespace VeldeNia
 
                 // Maps this brand value onto the one that CheckBrand and MarketingBrowser test
                 // for, so it gets the same links, logo, icon and marketing page.
-                if (brand == "SyteRen" || brand == "SyteRen")
+                if (brand == "SyteRen")
                 {
                     brand = "Matrix";
                 }
@@ -975,12 +975,12 @@ namespace VeldeNia
 
             tableLayoutPanelTopThirdLayer.Controls.Add(versionButton);
 
-            //TopRight Buttons
+            //Logo buttons
 
-            List<LauncherButton> Toprights = new List<LauncherButton>();
+            List<LauncherButton> logoButtons = new List<LauncherButton>();
 
             //logo for the brand
-            Toprights.Add(new LauncherButton(logoWebsite, logoSource, pathInstall, false));
+            logoButtons.Add(new LauncherButton(logoWebsite, logoSource, pathInstall, false));
 
 
             //logos for the devs and their linked websites
@@ -996,7 +996,7 @@ namespace VeldeNia
                 {
                     websiteName = devLogoWebsitesList[devCounter];
                 }
-                Toprights.Add(new LauncherButton(websiteName, "\\Launcher\\Logos\\" + file.Name, pathInstall, false));
+                logoButtons.Add(new LauncherButton(websiteName, "\\Launcher\\Logos\\" + file.Name, pathInstall, false));
 
                 devCounter++;
             }
@@ -1022,7 +1022,7 @@ namespace VeldeNia
             tableLayoutPanelMidThirdLayer.SetColumn(alwaysOnFlow, 2);
 
             //for each button to add, add and iterate position
-            foreach (LauncherButton item in Toprights)
+            foreach (LauncherButton item in logoButtons)
             {
 
                 // item.Image must be set, since its width sizes the button.
@@ -1174,25 +1174,25 @@ namespace VeldeNia
             //end of game buttons
             rightPos = 494;
 
-            List<LauncherButton> topleft = new List<LauncherButton>();
+            List<LauncherButton> bottomButtons = new List<LauncherButton>();
 
             //bottom set
             //buttons that are present vs buttons that need to be inferred 
 
-            topleft.Add(new LauncherButton(true, website, locProductPage, pathInstall, 260, rightPos, 180, 30, true));
-            topleft.Add(new LauncherButton(true, forum, locForum, pathInstall, 447, rightPos, 110, 30, true));
-            topleft.Add(new LauncherButton(true, support, locSupport, pathInstall, 565, rightPos, 140, 30, true));
+            bottomButtons.Add(new LauncherButton(true, website, locProductPage, pathInstall, 260, rightPos, 180, 30, true));
+            bottomButtons.Add(new LauncherButton(true, forum, locForum, pathInstall, 447, rightPos, 110, 30, true));
+            bottomButtons.Add(new LauncherButton(true, support, locSupport, pathInstall, 565, rightPos, 140, 30, true));
 
             // Needs both a store build (SetupStore) and an UpgradeUrl longer than five characters.
             if (boolUpgradeAvailable & urlToUpgrade.Length > 5)
             {
-                topleft.Add(new LauncherButton(true, urlToUpgrade, locUpgrade, pathInstall, 565, rightPos, 140, 30, true));
+                bottomButtons.Add(new LauncherButton(true, urlToUpgrade, locUpgrade, pathInstall, 565, rightPos, 140, 30, true));
             }
 
 
-            BottomMaker(tableLayoutPanelBotSecondLayer, topleft);
+            BottomMaker(tableLayoutPanelBotSecondLayer, bottomButtons);
 
-            foreach (LauncherButton item in topleft)
+            foreach (LauncherButton item in bottomButtons)
             {
                 item.Click += new EventHandler(ButtonGeneric_Click);
             }
@@ -1218,21 +1218,21 @@ namespace VeldeNia
 
 
             //build buttons
-            List<LauncherButton> spares = new List<LauncherButton>();
-            spares.Add(new LauncherButton(facebookPresence, facebookSource, pathInstall, true));
-            spares.Add(new LauncherButton(instergramPresence, instergramSource, pathInstall, true));
-            spares.Add(new LauncherButton(twitterPresence, twitterSource, pathInstall, true));
-            spares.Add(new LauncherButton(discordPresence, discordSource, pathInstall, true));
-            spares.Add(new LauncherButton(youtubePresence, youtubeSource, pathInstall, true));
-            spares.Add(new LauncherButton(twitchPresence, twitchSource, pathInstall, true));
+            List<LauncherButton> presenceButtons = new List<LauncherButton>();
+            presenceButtons.Add(new LauncherButton(facebookPresence, facebookSource, pathInstall, true));
+            presenceButtons.Add(new LauncherButton(instergramPresence, instergramSource, pathInstall, true));
+            presenceButtons.Add(new LauncherButton(twitterPresence, twitterSource, pathInstall, true));
+            presenceButtons.Add(new LauncherButton(discordPresence, discordSource, pathInstall, true));
+            presenceButtons.Add(new LauncherButton(youtubePresence, youtubeSource, pathInstall, true));
+            presenceButtons.Add(new LauncherButton(twitchPresence, twitchSource, pathInstall, true));
             // Hidden on GOG and Epic, where platform setup clears boolSteamButton.
             if (boolSteamButton)
             {
-                spares.Add(new LauncherButton(steamPresence, steamSource, pathInstall, true));
+                presenceButtons.Add(new LauncherButton(steamPresence, steamSource, pathInstall, true));
             }
 
             //loop button operations
-            foreach (LauncherButton item in spares)
+            foreach (LauncherButton item in presenceButtons)
             {
                 //adds beacon
                 item.Click += new EventHandler(ButtonGeneric_Click);
@@ -1291,11 +1291,11 @@ namespace VeldeNia
             }
         }
 
-        private void AddSeparations(FlowLayoutPanel sender, char spirationChar)
+        private void AddSeparations(FlowLayoutPanel sender, char separatorChar)
         {
             Label label = new Label()
             {
-                Text = spirationChar.ToString(),
+                Text = separatorChar.ToString(),
                 AutoSize = true,
                 Font = new Font("Arial", 20, FontStyle.Regular),
                 TextAlign = ContentAlignment.MiddleCenter,

@@ -498,21 +498,21 @@ namespace Launcher.Classes
         {
             try
             {
-                PictureBox x = new PictureBox();
+                PictureBox pictureBox = new PictureBox();
 
-                x.Location = location;
-                x.Name = name;
-                x.Size = size;
-                x.TabIndex = tabIndex;
-                x.Text = name;  
-                x.Enabled = enabled;
+                pictureBox.Location = location;
+                pictureBox.Name = name;
+                pictureBox.Size = size;
+                pictureBox.TabIndex = tabIndex;
+                pictureBox.Text = name;  
+                pictureBox.Enabled = enabled;
                 // The image is stretched to the box size without keeping its aspect ratio.
                 using (Bitmap bitmapSource = new Bitmap(initialImage))
                 {
-                    x.Image = ResizeImage(bitmapSource, size);
+                    pictureBox.Image = ResizeImage(bitmapSource, size);
                 }
                 Logger.AddLog("     New Pic box called: " + name);
-                return x;
+                return pictureBox;
             }
             catch(Exception ep)
             {
