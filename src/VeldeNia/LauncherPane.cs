@@ -625,9 +625,9 @@ namespace VeldeNia
                 {
                     if (!SkipLauncher)
                     {
-                        // If Steamworks.NET cannot be loaded, testFunction throws first and the
+                        // If Steamworks.NET cannot be loaded, CheckSteamworks throws first and the
                         // catch logs it, leaving SkipLauncher as the command line set it.
-                        SteamCommunication.testFunction();
+                        SteamCommunication.CheckSteamworks();
                         SkipLauncher = SteamCommunication.CheckForNonStandadStart();
                     }
                 }

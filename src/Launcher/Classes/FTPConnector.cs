@@ -237,19 +237,19 @@ namespace Launcher.Classes
         /// </summary>
         private int CompareVersions(string version1, string version2)
         {
-            var version1ErrorCheck = new List<string>();
-            var version2ErrorCheck = new List<string>();
-            version1ErrorCheck.AddRange(version1.Split('.'));
-            version2ErrorCheck.AddRange(version2.Split('.'));
+            var version1Parts = new List<string>();
+            var version2Parts = new List<string>();
+            version1Parts.AddRange(version1.Split('.'));
+            version2Parts.AddRange(version2.Split('.'));
 
             // Iterates over the longer version, so a part that only one version has makes it the
             // higher one.
-            for (int i = 0; i < Math.Max(version1ErrorCheck.Count, version2ErrorCheck.Count); i++)
+            for (int i = 0; i < Math.Max(version1Parts.Count, version2Parts.Count); i++)
             {
                 int error = 0;
-                if (i < version1ErrorCheck.Count)
+                if (i < version1Parts.Count)
                     error++;
-                if (i < version2ErrorCheck.Count)
+                if (i < version2Parts.Count)
                     error += 2;
 
                 // error is 1 for version1 only, 2 for version2 only, 3 for both.
@@ -262,13 +262,13 @@ namespace Launcher.Classes
                     case 3: //both versions are not empty there shoud be no error.
 
                         error = 0;
-                        if (!version1ErrorCheck[i].Equals(version2ErrorCheck[i]))
+                        if (!version1Parts[i].Equals(version2Parts[i]))
                         {
                             int checkIntInput1;
-                            if (int.TryParse(version1ErrorCheck[i], out checkIntInput1))
+                            if (int.TryParse(version1Parts[i], out checkIntInput1))
                                 error++;
                             int checkIntInput2;
-                            if (int.TryParse(version2ErrorCheck[i], out checkIntInput2))
+                            if (int.TryParse(version2Parts[i], out checkIntInput2))
                                 error += 2;
 
                             // error now records which parts are plain integers: 1 for the first, 2
@@ -279,7 +279,7 @@ namespace Launcher.Classes
                                 case 1:
                                     // Arguments are swapped, so results 1 and 2 are flipped back
                                     // to the caller's order.
-                                    result = ComplexCompare(version2ErrorCheck[i], checkIntInput1);
+                                    result = ComplexCompare(version2Parts[i], checkIntInput1);
                                     switch (result)
                                     {
                                         case 1:
@@ -293,7 +293,7 @@ namespace Launcher.Classes
                                     }
                                     break;
                                 case 2:
-                                    result = ComplexCompare(version1ErrorCheck[i], checkIntInput2);
+                                    result = ComplexCompare(version1Parts[i], checkIntInput2);
                                     break;
                                 case 3:
                                     // Equal strings were skipped; forms like "01" against "1" are
@@ -304,7 +304,7 @@ namespace Launcher.Classes
                                         result = 2;
                                     break;
                                 default:
-                                    result = ComplexCompare(version1ErrorCheck[i], version2ErrorCheck[i]);
+                                    result = ComplexCompare(version1Parts[i], version2Parts[i]);
                                     break;
                             }
                             switch (result)

@@ -8,7 +8,7 @@ namespace Launcher.Classes
         /// <summary>
         /// Writes Steamworks binary checks and the SteamAPI.Init result to the log.
         /// </summary>
-        public static void testFunction()
+        public static void CheckSteamworks()
         {
             try
             {
